@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class UISubHeaderRowscore : UITemplate
+{
+    public GameObject P1;
+    public GameObject P2;
+}
