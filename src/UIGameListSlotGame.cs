@@ -93,7 +93,7 @@ public class UIGameListSlotGame : UIGameListSlot
     public override void OnClickBtn()
     {
         // The current game must be set before the end popup or the score screen opens.
-        Singleton<GameManager>.Instance.setCurrentGame(linkedGame);
+        Singleton<GameManager>.Instance.setCurrentGame(linkedGame, false);
 
         if (linkedGame.isFinihed())
             Singleton<UIManager>.Instance.popupShow(UIManager.UIPOPUP.UIENDGAME);

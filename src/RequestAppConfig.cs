@@ -1,0 +1,9 @@
+/// <summary>
+/// app/config: reads the app settings ("app_config"); sent before sign-in, so without identity.
+/// </summary>
+public class RequestAppConfig : RequestQuiz<Game>
+{
+	public RequestAppConfig() : base("app/config", false)
+	{
+	}
+}

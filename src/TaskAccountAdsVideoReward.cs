@@ -1,0 +1,6 @@
+public class TaskAccountAdsVideoReward : TaskRequest<RequestAccountAds, ErrorRequestAccountAds>
+{
+	public TaskAccountAdsVideoReward() : base(new RequestAccountAds())
+	{
+	}
+}

@@ -1,0 +1,6 @@
+public class TaskAccountCamembertUse : TaskRequest<RequestAccountCamembertUse, ErrorRequestAccountCamembertUse>
+{
+	public TaskAccountCamembertUse() : base(new RequestAccountCamembertUse())
+	{
+	}
+}

@@ -1,0 +1,6 @@
+public class TaskAccountCreateEmail : TaskRequest<RequestAccountCreateEmail, ErrorRequestAccountCreateEmail>
+{
+	public TaskAccountCreateEmail(string email, string password) : base(new RequestAccountCreateEmail(email, password))
+	{
+	}
+}

@@ -1,0 +1,6 @@
+public class TaskAccountFriendAdd : TaskRequest<RequestAccountFriendAdd, ErrorRequestAccountFriendAdd>
+{
+	public TaskAccountFriendAdd(string userId) : base(new RequestAccountFriendAdd(userId))
+	{
+	}
+}

@@ -1,0 +1,6 @@
+public class TaskAccountFriendGet : TaskRequest<RequestAccountFriendGet, ErrorRequestAccountFriendGet>
+{
+	public TaskAccountFriendGet() : base(new RequestAccountFriendGet())
+	{
+	}
+}

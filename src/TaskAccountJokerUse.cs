@@ -1,0 +1,6 @@
+public class TaskAccountJokerUse : TaskRequest<RequestAccountJokerUse, ErrorRequestAccountJokerUse>
+{
+	public TaskAccountJokerUse() : base(new RequestAccountJokerUse())
+	{
+	}
+}

@@ -1,0 +1,6 @@
+public class TaskAccountLoginEmail : TaskRequest<RequestAccountLoginEmail, ErrorRequestAccountLoginEmail>
+{
+	public TaskAccountLoginEmail(string email, string password) : base(new RequestAccountLoginEmail(email, password))
+	{
+	}
+}

@@ -1,0 +1,6 @@
+public class TaskAccountLoginFB : TaskRequest<RequestAccountLoginFB, ErrorRequestAccountLoginFB>
+{
+	public TaskAccountLoginFB(string facebookId, string tokenFb) : base(new RequestAccountLoginFB(facebookId, tokenFb))
+	{
+	}
+}

@@ -1,0 +1,6 @@
+public class TaskAccountPushLogout : TaskRequest<RequestAccountPushLogout, ErrorRequestAccountPush>
+{
+	public TaskAccountPushLogout() : base(new RequestAccountPushLogout())
+	{
+	}
+}

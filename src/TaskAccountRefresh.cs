@@ -1,0 +1,6 @@
+public class TaskAccountRefresh : TaskRequest<RequestAccountRefresh, ErrorRequestAccountRefresh>
+{
+	public TaskAccountRefresh() : base(new RequestAccountRefresh())
+	{
+	}
+}

@@ -1,0 +1,6 @@
+public class TaskAccountVoucher : TaskRequest<RequestAccountVoucher, ErrorRequestAccountVoucher>
+{
+	public TaskAccountVoucher() : base(new RequestAccountVoucher())
+	{
+	}
+}

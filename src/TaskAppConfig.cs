@@ -1,0 +1,6 @@
+public class TaskAppConfig : TaskRequest<RequestAppConfig, ErrorRequestAppConfig>
+{
+	public TaskAppConfig() : base(new RequestAppConfig())
+	{
+	}
+}

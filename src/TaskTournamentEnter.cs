@@ -1,0 +1,6 @@
+public class TaskTournamentEnter : TaskRequest<RequestTournamentEnter, ErrorRequestTournamentEnter>
+{
+	public TaskTournamentEnter() : base(new RequestTournamentEnter())
+	{
+	}
+}

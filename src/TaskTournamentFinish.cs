@@ -1,0 +1,6 @@
+public class TaskTournamentFinish : TaskRequest<RequestTournamentFinish, ErrorRequestTournamentFinish>
+{
+	public TaskTournamentFinish() : base(new RequestTournamentFinish())
+	{
+	}
+}

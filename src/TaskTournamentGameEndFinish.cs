@@ -1,0 +1,6 @@
+public class TaskTournamentGameEndFinish : TaskRequest<RequestTournamentEndFinish, ErrorRequestTournamentEndFinish>
+{
+	public TaskTournamentGameEndFinish() : base(new RequestTournamentEndFinish())
+	{
+	}
+}

@@ -1,0 +1,6 @@
+public class TaskTournamentGameStartSelectFavoriteCategory : TaskRequest<RequestTournamentStartSelectFavoriteCategory, ErrorRequestTournamentStartSelectFavoriteCategory>
+{
+	public TaskTournamentGameStartSelectFavoriteCategory(int idFavoriteCategory) : base(new RequestTournamentStartSelectFavoriteCategory(idFavoriteCategory))
+	{
+	}
+}

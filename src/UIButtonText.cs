@@ -1,0 +1,9 @@
+using UnityEngine.UI;
+
+/// <summary>
+/// Button with a text label.
+/// </summary>
+public class UIButtonText : UIButton
+{
+	public Text label;
+}
