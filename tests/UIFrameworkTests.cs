@@ -17,6 +17,14 @@ public class UIFrameworkTests
 		public override void reset() { calls.Add("reset"); }
 	}
 
+	/// Fails with the given error name every time it runs.
+	class FailingTask : Task
+	{
+		public int runs;
+		public string errorName;
+		public override void execute() { runs++; taskFailed(new Error(errorName)); }
+	}
+
 	UIManager ui;
 	CanvasMainscreen main;
 	CanvasManager manager;
@@ -154,5 +162,27 @@ public class UIFrameworkTests
 		info.showError(new ErrorDefy("DEFY"), new List<ServerInfoBehaviour> { yesNo });
 		Assert.True(info.btn2.gameObject.activeSelf);
 		Assert.Equal(yesNo.txtBtn2, info.btn2.label.text);
+	}
+
+	[Fact]
+	public void ServerInfo_ShowsFailedTaskAndRetries()
+	{
+		CanvasServerInfo info = manager.canvasServerInfo;
+		FailingTask task = new FailingTask { errorName = "MISSING_GAME" };
+		ServerInfoBehaviour missing = new ServerInfoBehaviourMissingGame("MISSING_GAME", null);
+		ServerInfoBehaviour retry = new ServerInfoBehaviourRetryCancelHome();
+		info.setTaskEvent(task, new List<ServerInfoBehaviour> { missing, retry });
+
+		task.execute();
+		Assert.Equal(missing.txtBtn1, info.btn1.label.text);
+		Assert.False(info.btn2.gameObject.activeSelf);
+
+		task.errorName = "USER_CANT_PLAY";
+		task.execute();
+		Assert.Equal(retry.txtBtn1, info.btn1.label.text);
+		Assert.Equal(retry.txtBtn2, info.btn2.label.text);
+		info.OnClickBtn1();
+		Assert.Equal(3, task.runs);
+		Assert.True(info.gameObject.activeSelf);
 	}
 }
