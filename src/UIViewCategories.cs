@@ -35,7 +35,7 @@ public class UIViewCategories : UIView {
         // Parks the play button off-screen at y -1136; enableBtnPlay slides it up to -575.
         r.anchoredPosition = new Vector2(0, -1136);
         List<int> numbers = new List<int>();
-        if (UIControllerCategories.currentMode == UIControllerCategories.MODE.GAME) {
+        if (UIControllerCategories.currentMode == UIControllerCategories.MODE.NORMAL) {
             numbers = GameManager.Instance.currentGame.getLastRound().getAvailableCategories();
         }
         if (UIControllerCategories.currentMode == UIControllerCategories.MODE.TOURNAMENT) {

@@ -28,6 +28,10 @@ namespace QuizServer
 		public int weekly;
 		public int week;
 		/// <summary>
+		/// When the next rewarded video may be watched.
+		/// </summary>
+		public DateTime nextVideo;
+		/// <summary>
 		/// The current tournament's games, the last one being the current round's.
 		/// </summary>
 		public readonly List<Match> tournamentGames = new List<Match>();
@@ -44,6 +48,10 @@ namespace QuizServer
 		/// Camembert pieces that make a full camembert.
 		/// </summary>
 		const int CAMEMBERT_FULL = 6;
+		/// <summary>
+		/// Seconds to wait after a rewarded video before the next one.
+		/// </summary>
+		const int VIDEO_WAIT = 120;
 
 		readonly List<Account> accounts = new List<Account>();
 		readonly Dictionary<string, Account> tokens = new Dictionary<string, Account>();
@@ -104,12 +112,14 @@ namespace QuizServer
 		}
 
 		/// <summary>
-		/// The User shape, with the account's leaderboard positions filled in; {} for nobody.
+		/// The User shape, with the wait before the next video and the leaderboard positions filled
+		/// in; {} for nobody.
 		/// </summary>
 		Dictionary<string, object> userJson(Account account)
 		{
 			if (account == null)
 				return new Dictionary<string, object>();
+			Tree.set(account.user, "ads/secondRemaining", Math.Max(0, (int)Math.Ceiling((account.nextVideo - DateTime.Now).TotalSeconds)));
 			foreach (string board in new[] { LEADERBOARD_ALL, LEADERBOARD_WEEKLY })
 			{
 				List<Account> standing = standings(board);
@@ -241,8 +251,14 @@ namespace QuizServer
 			return userReply(call.me);
 		}
 
+		/// <summary>
+		/// A watched video gives the app settings' gold, then a wait before the next one.
+		/// </summary>
 		Dictionary<string, object> adsVideoReward(Call call)
 		{
+			if (DateTime.Now < call.me.nextVideo)
+				throw new Refusal("VIDEO_NOT_AVAILABLE");
+			call.me.nextVideo = DateTime.Now.AddSeconds(VIDEO_WAIT);
 			int gold = config("account_ads_video_reward_gold");
 			Tree.add(call.me.user, "currencies/gold", gold);
 			return Tree.obj("user", userJson(call.me), "reward", reward(gold, 0, 0, 0));

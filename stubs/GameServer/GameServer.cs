@@ -6,8 +6,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Net.Sockets;
 using System.Text;
+using System.Text.Encodings.Web;
 using System.Text.Json;
+using System.Text.RegularExpressions;
 using System.Threading;
 
 namespace QuizServer
@@ -190,6 +193,8 @@ namespace QuizServer
 		/// </summary>
 		static readonly HashSet<string> openRoutes = new HashSet<string> { "account/create/email", "account/login/email", "account/login/fb", "app/config" };
 
+		static readonly JsonSerializerOptions jsonOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+
 		readonly object gate = new object();
 		readonly Random random = new Random();
 		readonly Dictionary<string, Func<Call, Dictionary<string, object>>> routes = new Dictionary<string, Func<Call, Dictionary<string, object>>>();
@@ -211,13 +216,24 @@ namespace QuizServer
 			return (int)appConfig[key];
 		}
 
-		public void Start(int port)
+		/// <summary>
+		/// Listens on http://127.0.0.1:port/ (port 0: a free port) and returns the port.
+		/// </summary>
+		public int Start(int port)
 		{
+			if (port == 0)
+			{
+				TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+				probe.Start();
+				port = ((IPEndPoint)probe.LocalEndpoint).Port;
+				probe.Stop();
+			}
 			listener = new HttpListener();
 			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 			listener.Start();
 			loop = new Thread(serve) { IsBackground = true, Name = "GameServer" };
 			loop.Start();
+			return port;
 		}
 
 		public void Stop()
@@ -240,7 +256,7 @@ namespace QuizServer
 		/// <summary>
 		/// Answers one call with the reply's JSON text. Calls are answered one at a time.
 		/// </summary>
-		public string HandleJson(string uri, Dictionary<string, string> fields)
+		internal string HandleJson(string uri, Dictionary<string, string> fields)
 		{
 			Dictionary<string, object> reply = new Dictionary<string, object>();
 			lock (gate)
@@ -267,7 +283,7 @@ namespace QuizServer
 					reply["error"] = Tree.obj("REQUEST_FAILED", new Dictionary<string, object>());
 					reply["data"] = new Dictionary<string, object>();
 				}
-				return JsonSerializer.Serialize(reply);
+				return JsonSerializer.Serialize(reply, jsonOptions);
 			}
 		}
 
@@ -344,20 +360,20 @@ namespace QuizServer
 		}
 
 		/// <summary>
-		/// Each part: headers holding name="KEY", a blank line, then the value.
+		/// Each part: headers holding name="KEY" (or name=KEY), a blank line, then the value.
 		/// </summary>
 		static void addParts(Dictionary<string, string> fields, string body, string boundary)
 		{
 			foreach (string part in body.Split("--" + boundary))
 			{
 				int head = part.IndexOf("\r\n\r\n");
-				int name = part.IndexOf("name=\"");
-				if (head < 0 || name < 0 || name > head)
+				var name = Regex.Match(part.Substring(0, Math.Max(0, head)), "name=\"?([^\";\r\n]*)");
+				if (head < 0 || !name.Success)
 					continue;
 				string value = part.Substring(head + 4);
 				if (value.EndsWith("\r\n"))
 					value = value.Substring(0, value.Length - 2);
-				fields[part.Substring(name + 6, part.IndexOf('"', name + 6) - name - 6)] = value;
+				fields[name.Groups[1].Value] = value;
 			}
 		}
 	}

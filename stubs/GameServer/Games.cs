@@ -87,7 +87,7 @@ namespace QuizServer
 
 		public int seatOf(Account account)
 		{
-			return players[0] == account ? 0 : players[1] == account && account != null ? 1 : -1;
+			return players[0] == account ? 0 : players[1] == account ? 1 : -1;
 		}
 
 		public bool finished
@@ -117,10 +117,10 @@ namespace QuizServer
 		/// Seconds allowed past the round time (plus a time joker) between choosing the favourite
 		/// category and sending the answers: the screens before the first question.
 		/// </summary>
-		const int ANSWER_GRACE = 60;
+		const int ANSWER_GRACE = 240;
 
 		/// <summary>
-		/// Gold for a match won and lost (a give-up gives none).
+		/// Gold for a match won and lost (the player who gave up gets none).
 		/// </summary>
 		const int WIN_GOLD = 10;
 		const int LOSE_GOLD = 2;
@@ -372,7 +372,7 @@ namespace QuizServer
 		bool listed(Match match, Account account)
 		{
 			int seat = match.seatOf(account);
-			if (seat < 0 || match.removed || match.type == "TOURNAMENT" || (match.finished && match.collected[seat]))
+			if (seat < 0 || match.removed || (match.finished && match.collected[seat]))
 				return false;
 			return !(match.type == "DEFY" && seat == 1 && !match.accepted && match.state != "PENDING");
 		}
@@ -427,7 +427,7 @@ namespace QuizServer
 			Match match;
 			if (opponent != null)
 			{
-				if (matches.Exists(m => m.type != "TOURNAMENT" && !m.finished && !m.removed && m.seatOf(me) >= 0 && m.seatOf(opponent) >= 0))
+				if (matches.Exists(m => !m.finished && !m.removed && m.seatOf(me) >= 0 && m.seatOf(opponent) >= 0))
 					throw new Refusal("ALREADY_DEFIED");
 				match = openMatch(me, "DEFY", "PENDING");
 				match.players[1] = opponent;
@@ -528,17 +528,12 @@ namespace QuizServer
 		}
 
 		/// <summary>
-		/// The answers sent as answers[QUESTION_ID]=ANSWER_INDEX (or one field "answers" holding a
-		/// JSON object), kept for the round's own questions.
+		/// Stores the answers sent as answers[QUESTION_ID]=ANSWER_INDEX for the round's own questions
+		/// and the gambling joker's question (joker_gambling); the seat has played.
 		/// </summary>
 		static void storeAnswers(Call call, Round round, Seat seat)
 		{
-			Dictionary<string, string> sent = call.map("answers");
-			if (sent.Count == 0 && call.text("answers").StartsWith("{"))
-				foreach (KeyValuePair<string, object> pair in (Dictionary<string, object>)Tree.plain(JsonDocument.Parse(call.text("answers")).RootElement))
-					sent[pair.Key] = Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
-
-			foreach (KeyValuePair<string, string> pair in sent)
+			foreach (KeyValuePair<string, string> pair in call.map("answers"))
 			{
 				int question, answer;
 				if (int.TryParse(pair.Key, out question) && int.TryParse(pair.Value, out answer) && round.questions.Contains(question))
@@ -550,8 +545,10 @@ namespace QuizServer
 		}
 
 		/// <summary>
-		/// Stores the caller's answers for the last round. Once both have played it, the match ends
-		/// if a player has won GWNR rounds, else a new round starts.
+		/// Stores the caller's answers for the last round; answers sent too long after the favourite
+		/// category was chosen are refused (ROUND_TIME_UP) and the round counts as unanswered. Once
+		/// both have played it, the match ends if a player has won GWNR rounds, else a new round
+		/// starts.
 		/// </summary>
 		Dictionary<string, object> answerQuestions(Call call)
 		{
@@ -562,10 +559,11 @@ namespace QuizServer
 			Round round = match.last;
 			Seat side = round.seats[seat];
 			double limit = Tree.number(matchSettings, "GRT") + Tree.number(matchSettings, "GJTS") + ANSWER_GRACE;
-			if (side.state == "STARTED" && (DateTime.Now - side.started).TotalSeconds > limit)
-				throw new Refusal("ROUND_TIME_UP");
-
-			storeAnswers(call, round, side);
+			bool late = side.state == "STARTED" && (DateTime.Now - side.started).TotalSeconds > limit;
+			if (late)
+				side.state = "FINISHED";
+			else
+				storeAnswers(call, round, side);
 			if (round.finished)
 			{
 				if (roundsWon(match, 0) >= Tree.number(matchSettings, "GWNR") || roundsWon(match, 1) >= Tree.number(matchSettings, "GWNR"))
@@ -573,6 +571,8 @@ namespace QuizServer
 				else
 					match.rounds.Add(newRound(match.rounds));
 			}
+			if (late)
+				throw new Refusal("ROUND_TIME_UP");
 			return gameReply(match, call.me);
 		}
 
