@@ -44,7 +44,7 @@ public static class Commands
 		return true;
 	}
 
-	static UIPopup openPopup()
+	public static UIPopup openPopup()
 	{
 		foreach (UIManager.UIPOPUP id in Enum.GetValues(typeof(UIManager.UIPOPUP)))
 		{
@@ -73,7 +73,7 @@ public static class Commands
 		return parts.Where(part => part != null && part.gameObject.activeInHierarchy).ToList();
 	}
 
-	static bool tap(string handler)
+	public static bool tap(string handler)
 	{
 		foreach (Component part in shown())
 		{
@@ -87,7 +87,7 @@ public static class Commands
 		return false;
 	}
 
-	static string screen()
+	public static string screen()
 	{
 		UIPopup popup = openPopup();
 		string text = "menu " + Singleton<UIManager>.Instance.currentContent + ", popup " + (popup != null ? popup.id.ToString() : "none") + "\n";
