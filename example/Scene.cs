@@ -111,6 +111,12 @@ public static class Scene
 		rowScore.prefabRound = Prefab<UIRowScoreRound>().gameObject;
 		rowScore.prefabRound.GetComponent<UIRowScoreRound>().prefabScore = Prefab<UIScore>().gameObject;
 		rowScore.prefabBtnPlay = Prefab<UIButtonText>().gameObject;
+		// The round rows and their play button fade, and the answer buttons fade in.
+		rowScore.prefabRound.AddComponent<CanvasGroup>();
+		rowScore.prefabBtnPlay.AddComponent<CanvasGroup>();
+		UIViewQuestions questions = View<UIViewQuestions>(UIManager.UIMENU.UIQUESTIONS);
+		foreach (UIButtonAnswer answer in new[] { questions.btnAnswer1, questions.btnAnswer2, questions.btnAnswer3, questions.btnAnswer4 })
+			answer.gameObject.AddComponent<CanvasGroup>();
 		UIControllerRowTournament rowTournament = Controller<UIControllerRowTournament>(UIManager.UIMENU.UIROWTOURNAMENT);
 		rowTournament.prefabRound = Prefab<UIRowTournamentRound>().gameObject;
 		rowTournament.prefabRound.GetComponent<UIRowTournamentRound>().prefabScore = rowScore.prefabRound.GetComponent<UIRowScoreRound>().prefabScore;
@@ -138,6 +144,7 @@ public static class Scene
 			categories.categoryCards.Add(card.gameObject);
 		}
 		Controller<UIControllerCategories>(UIManager.UIMENU.UICATEGORIES).decks.AddRange(Children<UIButtonText>(categories.transform, "Deck1", "Deck2", "Deck3"));
+		Controller<UIControllerCategories>(UIManager.UIMENU.UICATEGORIES).wheel.scrollingSpeed = 1200;
 
 		UIViewStatistics statistics = View<UIViewStatistics>(UIManager.UIMENU.UISTATISTICS);
 		statistics.CategoryContainerList = new List<Transform>();

@@ -4,9 +4,9 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Deals the round's categories before the questions. A round without questions yet first takes
-/// the player's favourite category (a tap on its card); the server then fills the round, giving
-/// the favourite the extra card. The wheel lands on the category played first, the decks go onto
+/// Deals the round's categories before the questions. A round the player has not started yet
+/// first takes the player's favourite category (a tap on its card); the server then fills the
+/// round, giving the favourite the extra card. The wheel lands on the category played first, the decks go onto
 /// the category cards and play opens the questions.
 /// </summary>
 public class UIControllerCategories : UIController
@@ -29,6 +29,11 @@ public class UIControllerCategories : UIController
 	/// </summary>
 	public List<UIButtonText> decks = new List<UIButtonText>();
 	public UIWheelCategories wheel;
+	/// <summary>
+	/// The category ids of the cards, in the order the view filled them (the server may reorder the
+	/// round's categories once the favourite is chosen).
+	/// </summary>
+	List<int> cardCategories = new List<int>();
 
 	public UIViewCategories getView()
 	{
@@ -39,6 +44,7 @@ public class UIControllerCategories : UIController
 	{
 		// Empty until the deal, which also keeps the wheel's pointer input open until then.
 		UIControllerQuestions.categories = new List<Category>();
+		cardCategories = getCardCategories();
 		wheel.refresh();
 	}
 
@@ -72,7 +78,7 @@ public class UIControllerCategories : UIController
 		if (!needsFavorite())
 			return;
 		setCardsActive(false);
-		int idCategory = getCardCategories()[index];
+		int idCategory = cardCategories[index];
 		Task task;
 		if (currentMode == MODE.TOURNAMENT)
 			task = Singleton<TournamentManager>.Instance.selectFavoriteCategory(idCategory);
@@ -91,7 +97,8 @@ public class UIControllerCategories : UIController
 	{
 		if (currentMode == MODE.TOURNAMENT)
 			return Singleton<TournamentManager>.Instance.getState() == GameConfig.TOURNAMENT_USER_STATE.SELECT_FAVORITE_CATEGORY;
-		return Singleton<GameManager>.Instance.currentGame.getLastRound().questions.Count == 0;
+		Game game = Singleton<GameManager>.Instance.currentGame;
+		return game.getLastRound().getAnswerState(game.myIndex()) == GameConfig.GAME_ANSWER_STATE.NONE;
 	}
 
 	/// <summary>
@@ -113,7 +120,6 @@ public class UIControllerCategories : UIController
 		}
 		UIControllerQuestions.categories = categories.OrderByDescending(category => getQuestions(category.getId()).Count).ToList();
 
-		List<int> cardCategories = getCardCategories();
 		for (int i = 0; i < decks.Count; i++)
 		{
 			decks[i].label.text = getQuestions(cardCategories[i]).Count.ToString();
@@ -128,7 +134,7 @@ public class UIControllerCategories : UIController
 	}
 
 	/// <summary>
-	/// The category ids of the cards, as the view fills them.
+	/// The category ids of the round, in the order the view fills the cards.
 	/// </summary>
 	List<int> getCardCategories()
 	{
