@@ -79,7 +79,7 @@ public class MatchJobsTests
 	static UIButtonAnswer answer(Play play, bool right)
 	{
 		UIViewQuestions q = view<UIViewQuestions>(UIManager.UIMENU.UIQUESTIONS);
-		play.until(() => play.at(UIManager.UIMENU.UIQUESTIONS) && UIControllerQuestions.currentState == UIControllerQuestions.STATE.QUESTIONS && q.btnAnswer1.button.interactable);
+		play.until(() => play.at(UIManager.UIMENU.UIQUESTIONS) && UIControllerQuestions.currentState == UIControllerQuestions.STATE.QUESTIONS && Enumerable.Range(1, 4).Any(i => q.getBtnAnswerById(i).button.interactable));
 		int solution = controller<UIControllerQuestions>(UIManager.UIMENU.UIQUESTIONS).currentCard.question.getInt("right_answer");
 		int slot = Enumerable.Range(1, 4).First(i => (q.getBtnAnswerById(i).indexAnswer == solution) == right && q.getBtnAnswerById(i).button.interactable);
 		play.run("tap OnClickBtnAnswer" + slot);
@@ -108,6 +108,100 @@ public class MatchJobsTests
 			Assert.Equal("3", categories.decks[1].label.text);
 			play.until(() => categories.wheel.selectedCategory != null && !categories.wheel.isScrolling);
 			Assert.Equal(favourite, categories.wheel.selectedCategory.category.getId());
+		}
+	}
+
+	[Fact]
+	public void ARoundMarksAnswersTakesJokersOnceAndSendsTheAnswersAtTimeUp()
+	{
+		using (Play play = new Play())
+		{
+			play.signUp("ann@example.com", "secret1", "Ann");
+			newGame(play, "OnClickBtnRandom");
+			play.until(() => play.at(UIManager.UIMENU.UIVERSUS));
+			Assert.Equal("Random opponent", view<UIViewVersus>(UIManager.UIMENU.UIVERSUS).pseudo2.text);
+			play.until(() => play.at(UIManager.UIMENU.UICATEGORIES));
+			play.frames(20);
+			play.run("tap OnClickBtnCategory1");
+			play.until(() => UIControllerQuestions.categories.Count == 3);
+			play.run("tap OnClickBtnPlay");
+			UIControllerQuestions questions = controller<UIControllerQuestions>(UIManager.UIMENU.UIQUESTIONS);
+			UIViewQuestions q = questions.getView();
+			Assert.Equal(7, game.getLastRound().questions.Count);
+
+			answer(play, true);
+			Assert.Equal(1, questions.currentScore);
+			Assert.Equal(UIButtonAnswer.STATE.RED, answer(play, false).currentState);
+			Assert.Equal(1, questions.currentScore);
+
+			answer(play, true);
+			play.frames(40);
+			int gold = play.user.currency.getGold();
+			play.until(() => q.btnAnswer1.button.interactable && UIControllerQuestions.currentState == UIControllerQuestions.STATE.QUESTIONS);
+			play.run("tap OnClickBtnJoker5050", "tap OnClickBtnJoker5050");
+			play.until(() => play.user.currency.getGold() == gold - 1);
+			Assert.Equal(2, Enumerable.Range(1, 4).Count(i => q.getBtnAnswerById(i).button.interactable));
+			Assert.False(q.containerJokers.btnJoker5050.button.interactable);
+			questions.changeTime(-30);
+			float time = questions.currentTime;
+			play.run("tap OnClickBtnJokerTimer", "tap OnClickBtnJokerTimer");
+			Assert.InRange(questions.currentTime, time + 14, time + 15);
+			play.until(() => play.user.currency.getGold() == gold - 2);
+			answer(play, true);
+
+			play.until(() => q.btnAnswer1.button.interactable && UIControllerQuestions.currentState == UIControllerQuestions.STATE.QUESTIONS);
+			questions.changeTime(-questions.currentTime);
+			Assert.True(questions.timeUpText.activeSelf);
+			play.until(() => play.popup == UIManager.UIPOPUP.UIENDROW);
+			UIPopupEndRow end = (UIPopupEndRow)Singleton<UIManager>.Instance.getPopup(UIManager.UIPOPUP.UIENDROW);
+			play.until(() => end.rowScoreRound.rightScore.label.text == "3");
+			Dictionary<string, object> seat = d(l(d(play.call("game/get", me(), "game_id", game.getId())["game"])["roundsUser1"])[0]);
+			Assert.Equal("FINISHED", seat["answer_state"]);
+			Assert.Equal(4, l(seat["roundQuestions"]).Count);
+			Assert.Equal(gold - 2, play.user.currency.getGold());
+		}
+	}
+
+	static PointerEventData at(float x) { return new PointerEventData { position = new Vector2(x, 0) }; }
+
+	[Fact]
+	public void RowScoreShowsBothScoresSwipesShowsHistoryAndPlaysTheNextRound()
+	{
+		Dictionary<string, string> bob;
+		using (Play play = ann(out bob))
+		{
+			string id = (string)d(play.call("game/new", bob, "opponent_id", "")["game"])["id"];
+			newGame(play, "OnClickBtnRandom");
+			uiRound(play, true);
+			serverRound(play, bob, id, false);
+			play.run("key F5");
+			UIControllerRowScore rows = controller<UIControllerRowScore>(UIManager.UIMENU.UIROWSCORE);
+			play.until(() => rows.rounds.Count == 2 && rows.btnPlay != null && rows.btnPlay.label.text == "PLAY");
+			UIRowScoreRound first = rows.rounds.Find(r => r.linkedGameRound.index == 0);
+			Assert.Equal(new[] { "7", "0" }, new[] { first.rightScore.label.text, first.leftScore.label.text });
+
+			UIViewRowScore view = rows.getView();
+			view.OnSwipeBegin(at(100));
+			view.OnSwipeEnd(at(400));
+			Assert.True(first.isFocused);
+			first.OnClickBtnRound();
+			UIPopupRowHistory history = (UIPopupRowHistory)Singleton<UIManager>.Instance.getPopup(UIManager.UIPOPUP.UIROWHISTORY);
+			play.until(() => play.popup == UIManager.UIPOPUP.UIROWHISTORY && history.gameObject.activeInHierarchy);
+			Question question = first.linkedGameRound.getQuestion(2, 0);
+			Assert.Equal(question.getTxtQuestion(), history.txtQuestion.text);
+			UIButtonHistoricAnswer[] answers = { history.answer1, history.answer2, history.answer3, history.answer4 };
+			Assert.Equal(new[] { "Ann", "Bob" }, answers.Select(a => a.txtNickname.text).Where(n => n != "").OrderBy(n => n));
+			play.run("tap OnClickBtnNextQuestion");
+			Assert.Equal(first.linkedGameRound.getQuestion(2, 1).getTxtQuestion(), history.txtQuestion.text);
+			play.run("tap OnClickBtnOK");
+			play.until(() => play.popup == UIManager.UIPOPUP.NONE);
+
+			view.OnSwipeBegin(at(400));
+			view.OnSwipeEnd(at(100));
+			Assert.True(rows.rounds.Find(r => r.linkedGameRound.index == 1).isFocused);
+			play.run("tap OnClickBtnPlay");
+			play.until(() => play.at(UIManager.UIMENU.UICATEGORIES));
+			Assert.Equal(1, game.getLastRoundIndex());
 		}
 	}
 }
