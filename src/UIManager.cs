@@ -108,9 +108,11 @@ public class UIManager : Singleton<UIManager>
 
 	/// <summary>
 	/// Closes any popup and shows the game list, or the connect screen when nobody is logged in.
+	/// The game list asks the server for the games again when it opens.
 	/// </summary>
 	public void goToHome()
 	{
+		Singleton<QuizEngineManager>.Instance.needDispatchRefresh = true;
 		popupClose();
 		goTo(Singleton<UserManager>.Instance.currentUser != null ? UIMENU.UIGAMELIST : UIMENU.UICONNECTSCREEN);
 	}
@@ -297,8 +299,10 @@ public class UIManager : Singleton<UIManager>
 	#endregion
 
 	#region DISPATCH
+	/// The request stays owed until a shown screen sends it, so a screen still opening sends it in begin.
 	public void dispatchRequestRefresh()
 	{
+		Singleton<QuizEngineManager>.Instance.needDispatchRefresh = true;
 		if (onRefreshRequested != null) onRefreshRequested();
 	}
 

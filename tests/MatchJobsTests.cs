@@ -204,4 +204,70 @@ public class MatchJobsTests
 			Assert.Equal(1, game.getLastRoundIndex());
 		}
 	}
+
+	[Fact]
+	public void EndOfMatchShowsVictoryAndCollectsTheRewardOnce()
+	{
+		Dictionary<string, string> bob;
+		using (Play play = ann(out bob))
+		{
+			string id = (string)d(play.call("game/new", bob, "opponent_id", "")["game"])["id"];
+			play.call("game/new", me(), "opponent_id", "");
+			serverRound(play, me(), id, true);
+			serverRound(play, bob, id, false);
+			serverRound(play, bob, id, false);
+			UIControllerGameList list = controller<UIControllerGameList>(UIManager.UIMENU.UIGAMELIST);
+			play.run("tap OnClickBtnRefresh");
+			play.until(() => list.slots.Count == 5);
+			((UIGameListSlotGame)list.slots[0]).OnClickBtn();
+			UIControllerRowScore rows = controller<UIControllerRowScore>(UIManager.UIMENU.UIROWSCORE);
+			play.until(() => rows.btnPlay != null && rows.btnPlay.label.text == "PLAY");
+			play.run("tap OnClickBtnPlay");
+			uiRound(play, true);
+			play.until(() => rows.btnPlay != null && rows.btnPlay.label.text == "REWARDS");
+			int gold = play.user.currency.getGold(), rank = play.user.profile.getRank();
+			play.run("tap OnClickBtnPlay");
+			UIPopupEndGame end = (UIPopupEndGame)Singleton<UIManager>.Instance.getPopup(UIManager.UIPOPUP.UIENDGAME);
+			play.until(() => end.btnGetIt.gameObject.activeSelf);
+			Assert.Equal("VICTORY!", end.txtTitle.text);
+			Assert.Equal("10", end.reward3.label.text);
+			Assert.Equal(gold.ToString(), end.lblGold.label.text);
+			play.run("tap OnClickBtnOK");
+			play.until(() => end.lblGold.label.text == (gold + 10).ToString() && end.lblRank.label.text == (rank + 10).ToString());
+			play.until(() => play.popup == UIManager.UIPOPUP.UIENDGAMEWATCHAD && Commands.openPopup().gameObject.activeInHierarchy);
+			play.run("tap OnClickClose");
+			play.until(() => play.popup == UIManager.UIPOPUP.NONE && play.at(UIManager.UIMENU.UIGAMELIST));
+			play.until(() => list.slots.Count == 5 && list.slots.All(slot => !(slot is UIGameListSlotGame)));
+			Assert.Equal(0, Convert.ToInt32(d(play.call("game/finish", me(), "game_id", id)["reward"])["gold"]));
+			Assert.Equal(gold + 10, Convert.ToInt32(d(d(play.call("account/refresh", me())["user"])["currencies"])["gold"]));
+		}
+	}
+
+	[Fact]
+	public void GivingUpLetsTheOpponentWinOnBothLists()
+	{
+		Dictionary<string, string> bob;
+		using (Play play = ann(out bob))
+		{
+			string id = (string)d(play.call("game/new", me(), "opponent_id", "")["game"])["id"];
+			play.call("game/new", bob, "opponent_id", "");
+			UIControllerGameList list = controller<UIControllerGameList>(UIManager.UIMENU.UIGAMELIST);
+			play.run("tap OnClickBtnRefresh");
+			play.until(() => list.slots.Count == 5);
+			((UIGameListSlotGame)list.slots[0]).OnClickBtn();
+			play.until(() => play.at(UIManager.UIMENU.UIROWSCORE));
+			play.run("tap OnClickBtnGiveUp");
+			play.until(() => play.popup == UIManager.UIPOPUP.UIGIVEUP && Commands.openPopup().gameObject.activeInHierarchy);
+			play.run("tap OnClickBtnGiveUp");
+			play.until(() => play.at(UIManager.UIMENU.UIGAMELIST) && play.popup == UIManager.UIPOPUP.NONE && list.slots.Count == 5 && list.slots[0].txtState.text == "FINISHED");
+			Dictionary<string, object> seen = d(l(play.call("game/get", bob)["games"]).Single());
+			Assert.Equal("FINISHED 1", seen["state"] + " " + seen["user_1_giveup"]);
+			Assert.Equal("WIN_GIVE_UP", d(play.call("game/finish", bob, "game_id", id)["reward"])["gameUserState"]);
+
+			((UIGameListSlotGame)list.slots[0]).OnClickBtn();
+			UIPopupEndGame end = (UIPopupEndGame)Singleton<UIManager>.Instance.getPopup(UIManager.UIPOPUP.UIENDGAME);
+			play.until(() => end.btnGetIt.gameObject.activeSelf);
+			Assert.Equal("DEFEAT", end.txtTitle.text);
+		}
+	}
 }
