@@ -17,6 +17,24 @@ public class UserManager : Singleton<UserManager>
 	public event Action onUpdateGames;
 	public event Action onUpdateDefiedGames;
 
+	public void Start ()
+	{
+		GameManager.Instance.onUpdateCurrentGame += onUpdateCurrentGame;
+	}
+
+	/// <summary>
+	/// A game a server reply updated replaces its copy in currentGames (a new one joins them), so
+	/// the game list, which rebuilds from currentGames on such updates, shows it as it is now.
+	/// </summary>
+	void onUpdateCurrentGame (bool updated)
+	{
+		Game game = GameManager.Instance.currentGame;
+		if (!updated || game == null || isDefied (game))
+			return;
+		currentGames.RemoveAll (g => g.getId () == game.getId ());
+		currentGames.Add (game);
+	}
+
 	public static string myId()
 	{
 		return Instance.currentUser.getId ();

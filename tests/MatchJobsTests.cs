@@ -270,4 +270,66 @@ public class MatchJobsTests
 			Assert.Equal("DEFEAT", end.txtTitle.text);
 		}
 	}
+
+	static string idOf(Play play, Dictionary<string, string> who) { return (string)d(play.call("account/refresh", who)["user"])["id"]; }
+
+	[Fact]
+	public void ChallengeByNicknameThenTheRefusalShows()
+	{
+		Dictionary<string, string> bob;
+		using (Play play = ann(out bob))
+		{
+			newGame(play, "OnClickBtnSearch");
+			play.until(() => play.at(UIManager.UIMENU.UIGAMEMODMPSEARCH));
+			play.run("type searchInput Nobody", "tap OnClickBtnSearch");
+			play.until(() => play.serverInfo != null);
+			Assert.Contains("No player with this nickname", play.serverInfo);
+			play.run("tap OnClickBtn1", "type searchInput Bob", "tap OnClickBtnSearch");
+			UIViewGameModMPSearch search = view<UIViewGameModMPSearch>(UIManager.UIMENU.UIGAMEMODMPSEARCH);
+			play.until(() => search.btnFound.gameObject.activeSelf);
+			Assert.Equal("Bob", search.lblNickname.text);
+			play.run("tap OnClickBtnFound");
+			play.until(() => play.at(UIManager.UIMENU.UIVERSUS));
+			Assert.Equal("Bob", view<UIViewVersus>(UIManager.UIMENU.UIVERSUS).pseudo2.text);
+			uiRound(play, true);
+			play.run("tap OnClickBtnBack");
+			UIControllerGameList list = controller<UIControllerGameList>(UIManager.UIMENU.UIGAMELIST);
+			play.until(() => play.at(UIManager.UIMENU.UIGAMELIST) && list.slots.Count == 5);
+			Assert.Equal("CHALLENGE - ME VS Bob", list.slots[0].txtTitle.text);
+			Assert.Equal("WAITING", list.slots[0].txtState.text.Split(' ')[0]);
+
+			play.call("game/defy/decline", bob, "game_id", game.getId());
+			play.run("tap OnClickBtnRefresh");
+			play.until(() => play.serverInfo != null);
+			Assert.Equal("Challenge: Bob did not accept your challenge.", play.serverInfo);
+		}
+	}
+
+	[Fact]
+	public void ChallengedPlayerAcceptsAndAFriendIsChallengedFromTheList()
+	{
+		Dictionary<string, string> bob;
+		using (Play play = ann(out bob))
+		{
+			play.call("game/new", bob, "opponent_id", play.user.getId());
+			play.run("tap OnClickBtnRefresh");
+			play.until(() => play.serverInfo != null);
+			Assert.Equal("Challenge: Bob challenges you! Do you accept?", play.serverInfo);
+			play.run("tap OnClickBtn1");
+			UIControllerRowScore rows = controller<UIControllerRowScore>(UIManager.UIMENU.UIROWSCORE);
+			play.until(() => play.at(UIManager.UIMENU.UIROWSCORE) && rows.btnPlay != null && rows.btnPlay.label.text == "PLAY");
+			Assert.Equal("IN_PROGRESS", game.getString("state"));
+
+			play.call("account/friend/add", me(), "user_id", idOf(play, play.player("carl@example.com", "Carl")));
+			play.run("tap OnClickBtnBack");
+			newGame(play, "OnClickBtnFriend");
+			play.until(() => play.at(UIManager.UIMENU.UIFRIENDSLIST));
+			UIFRIEND friend = null;
+			play.until(() => (friend = view<UIViewFriendsList>(UIManager.UIMENU.UIFRIENDSLIST).GetComponentInChildren<UIFRIEND>()) != null);
+			friend.ButtonChallengeFriend();
+			play.until(() => play.at(UIManager.UIMENU.UIVERSUS));
+			Assert.Equal("Carl", view<UIViewVersus>(UIManager.UIMENU.UIVERSUS).pseudo2.text);
+			Assert.Equal("DEFY PENDING", game.getString("type") + " " + game.getString("state"));
+		}
+	}
 }
