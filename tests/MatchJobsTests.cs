@@ -332,4 +332,103 @@ public class MatchJobsTests
 			Assert.Equal("DEFY PENDING", game.getString("type") + " " + game.getString("state"));
 		}
 	}
+
+	[Fact]
+	public void GameListSortsTheMatchesFillsFreeSlotsAndRefusesANewOneWhenFull()
+	{
+		Dictionary<string, string> bob;
+		using (Play play = ann(out bob))
+		{
+			Dictionary<string, string> carl = play.player("carl@example.com", "Carl");
+			string waiting = (string)d(play.call("game/new", me(), "opponent_id", idOf(play, play.player("dan@example.com", "Dan")))["game"])["id"];
+			serverRound(play, me(), waiting, true);
+			play.call("game/new", bob, "opponent_id", "");
+			play.call("game/new", me(), "opponent_id", "");
+			string finished = (string)d(play.call("game/new", carl, "opponent_id", play.user.getId())["game"])["id"];
+			play.call("game/defy/accept", me(), "game_id", finished);
+			play.call("game/giveup", carl, "game_id", finished);
+
+			UIControllerGameList list = controller<UIControllerGameList>(UIManager.UIMENU.UIGAMELIST);
+			play.run("tap OnClickBtnRefresh");
+			play.until(() => list.slots.Count == 5 && list.slots[4].GetType() == typeof(UIGameListSlot));
+			Assert.Equal(new[] { "FINISHED", "YOUR", "WAITING", "", "" }, list.slots.Select(slot => slot.txtState.text.Split(' ')[0]));
+			Assert.Equal("- GAMES 3/5 -", view<UIViewGameList>(UIManager.UIMENU.UIGAMELIST).txtTitle.text);
+
+			for (int i = 0; i < 2; i++)
+				play.call("game/new", play.player("p" + i + "@example.com", "P" + i), "opponent_id", play.user.getId());
+			play.call("game/new", me(), "opponent_id", "");
+			play.call("game/new", me(), "opponent_id", "");
+			newGame(play, "OnClickBtnRandom");
+			play.until(() => play.serverInfo != null);
+			Assert.Equal("New game: All your game slots are taken. Finish a game first.", play.serverInfo);
+		}
+	}
+
+	[Fact]
+	public void RoundsDealThreeCategoriesAndSevenQuestionsAndTakeTurnsUntilTheWinningRound()
+	{
+		Dictionary<string, string> bob;
+		using (Play play = ann(out bob))
+		{
+			Dictionary<string, string> ann = me();
+			string id = (string)d(play.call("game/new", ann, "opponent_id", idOf(play, bob))["game"])["id"];
+			Assert.Equal("DEFY_NOT_AVAILABLE", refusal(play, "game/select/favorite/category", bob, "game_id", id, "favorite_category_id", "1"));
+			Dictionary<string, object> g = d(play.call("game/get", ann, "game_id", id)["game"]);
+			List<object> offered = l(d(l(g["rounds"])[0])["availableCategories"]);
+			g = d(play.call("game/select/favorite/category", ann, "game_id", id, "favorite_category_id", offered[2].ToString())["game"]);
+			Dictionary<string, object> questions = l(g["questions"]).Select(d).ToDictionary(q => d(q["data"])["id"].ToString(), q => d(d(q["category"])["data"])["id"]);
+			List<object> round = l(d(l(g["rounds"])[0])["roundQuestions"]);
+			Assert.Equal(3, offered.Distinct().Count());
+			Assert.Equal(new[] { 3, 2, 2 }, round.GroupBy(q => questions[d(q)["id"].ToString()].ToString()).Select(c => c.Count()));
+			Assert.Equal(offered[2].ToString(), questions[d(round[0])["id"].ToString()].ToString());
+
+			serverRound(play, ann, id, true);
+			Assert.Equal("USER_CANT_PLAY", refusal(play, "game/answer/questions", ann, "game_id", id));
+			play.call("game/defy/accept", bob, "game_id", id);
+			Assert.Equal(2, l(serverRound(play, bob, id, false)["rounds"]).Count);
+			Assert.Equal("GAME_NOT_FINISHED", refusal(play, "game/finish", ann, "game_id", id));
+			serverRound(play, bob, id, false);
+			g = serverRound(play, ann, id, true);
+			Assert.Equal("FINISHED 2", g["state"] + " " + l(g["rounds"]).Count);
+			Assert.Equal("GAME_ALREADY_FINISHED", refusal(play, "game/giveup", bob, "game_id", id));
+			Dictionary<string, object> reward = d(play.call("game/finish", bob, "game_id", id)["reward"]);
+			Assert.Equal("LOSE 2 0", reward["gameUserState"] + " " + reward["gold"] + " " + reward["rank"]);
+		}
+	}
+
+	[Fact]
+	public void ChallengesRefuseYourselfUnknownPlayersAndASecondChallenge()
+	{
+		Dictionary<string, string> bob;
+		using (Play play = ann(out bob))
+		{
+			Assert.Equal("DOUBLE_PERSONALITY", refusal(play, "game/new", me(), "opponent_id", play.user.getId()));
+			Assert.Equal("INVALID_OPPONENT", refusal(play, "game/new", me(), "opponent_id", "nobody"));
+			string id = (string)d(play.call("game/new", me(), "opponent_id", idOf(play, bob))["game"])["id"];
+			Assert.Equal("ALREADY_DEFIED", refusal(play, "game/new", bob, "opponent_id", play.user.getId()));
+			play.call("game/defy/decline", bob, "game_id", id);
+			Assert.Equal("DEFY_NOT_AVAILABLE", refusal(play, "game/defy/accept", bob, "game_id", id));
+			Assert.Empty(l(play.call("game/get", me())["games"]));
+		}
+	}
+
+	[Fact]
+	public void JokersAreOffWhenGoldIsShort()
+	{
+		using (Play play = new Play())
+		{
+			play.signUp("ann@example.com", "secret1", "Ann");
+			while (refusal(play, "account/joker/use", me()) == null) { }
+			newGame(play, "OnClickBtnRandom");
+			play.until(() => play.at(UIManager.UIMENU.UICATEGORIES));
+			play.frames(20);
+			play.run("tap OnClickBtnCategory1");
+			play.until(() => UIControllerQuestions.categories.Count == 3);
+			play.run("tap OnClickBtnPlay");
+			UIViewQuestions q = view<UIViewQuestions>(UIManager.UIMENU.UIQUESTIONS);
+			play.until(() => q.btnAnswer1.button.interactable && UIControllerQuestions.currentState == UIControllerQuestions.STATE.QUESTIONS);
+			Assert.Equal(0, play.user.currency.getGold());
+			Assert.False(q.containerJokers.btnJoker5050.button.interactable || q.containerJokers.btnJokerTimer.button.interactable);
+		}
+	}
 }

@@ -26,6 +26,8 @@ public class Play : IDisposable
 	{
 		EngineHost.Reset();
 		EngineHost.playerPrefsPath = prefs;
+		// A round's state is static: it starts over as in a new process.
+		UIControllerQuestions.currentState = UIControllerQuestions.STATE.START;
 		Scene.Build();
 		until(() => at(UIManager.UIMENU.UICONNECTSCREEN) || at(UIManager.UIMENU.UIGAMELIST));
 	}
