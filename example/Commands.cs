@@ -22,7 +22,7 @@ public static class Commands
 				Console.Write(screen());
 				break;
 			case "tap":
-				Console.WriteLine(words.Length > 1 && tap(words[1]) ? "tapped " + words[1] : "no button " + (words.Length > 1 ? words[1] : ""));
+				Console.WriteLine(words.Length > 1 && tap(string.Join(" ", words.Skip(1))) ? "tapped " + words[1] : "no button " + (words.Length > 1 ? words[1] : ""));
 				break;
 			case "type":
 				InputField field = words.Length > 1 ? shown().SelectMany(part => part.GetComponentsInChildren<InputField>()).FirstOrDefault(input => input.gameObject.name == words[1]) : null;
@@ -69,16 +69,21 @@ public static class Commands
 		parts.Add(manager.getHeader(menu));
 		parts.Add(manager.getSubHeader(menu));
 		parts.Add(Singleton<CanvasMainscreen>.Instance.header);
+		parts.Add(Singleton<CanvasMainscreen>.Instance.subHeader);
 		parts.Add(Scene.mainMenu);
 		return parts.Where(part => part != null && part.gameObject.activeInHierarchy).ToList();
 	}
 
+	/// <summary>Taps NAME on the frontmost part that has it, else "NAME N" on the Nth shown child that has it (a list's slot; the first without N).</summary>
 	public static bool tap(string handler)
 	{
-		foreach (Component part in shown())
+		string[] words = handler.Split(' ');
+		int skip = words.Length > 1 ? int.Parse(words[1]) - 1 : 0;
+		List<Component> parts = shown();
+		foreach (Component part in parts.Concat(parts.SelectMany(shownPart => shownPart.GetComponentsInChildren<MonoBehaviour>()).Except(parts)))
 		{
-			MethodInfo method = part.GetType().GetMethod(handler, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
-			if (method != null)
+			MethodInfo method = part.GetType().GetMethod(words[0], BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
+			if (method != null && skip-- == 0)
 			{
 				method.Invoke(part, null);
 				return true;

@@ -151,6 +151,8 @@ public static class Scene
 		}
 
 		View<UIViewRanking>(UIManager.UIMENU.UIRANKING).slotsRank.AddRange(Children<UIViewRankingSlot>(View<UIViewRanking>(UIManager.UIMENU.UIRANKING).transform, Names("Slot", 10)));
+		foreach (UIViewRankingSlot slot in View<UIViewRanking>(UIManager.UIMENU.UIRANKING).slotsRank)
+			slot.gameObject.AddComponent<Image>();
 		UIViewRedeem redeem = View<UIViewRedeem>(UIManager.UIMENU.UIREDEEM);
 		redeem.ActiveStepsList = Children<Button>(redeem.transform, "Step1", "Step2").Select(step => Add<RectTransform>(step.transform, "Active").gameObject).ToList();
 		redeem.BtnRedeem.gameObject.AddComponent<UIButtonText>();

@@ -3,7 +3,7 @@ using HeyzapAds;
 
 /// <summary>
 /// Rewarded videos: a video can be offered once the user's wait since the last reward is over.
-/// A fully watched video is rewarded through UserAdsManager.
+/// A fully watched video opens the reward popup, whose button claims the reward through UserAdsManager.
 /// </summary>
 public class HeyzapManager : Singleton<HeyzapManager>
 {
@@ -50,7 +50,7 @@ public class HeyzapManager : Singleton<HeyzapManager>
 				HZIncentivizedAd.Fetch ();
 				break;
 			case "incentivized_result_complete":
-				CanvasManager.Instance.canvasServerInfo.setTaskEvent (UserAdsManager.Instance.videoReward () , new List<ServerInfoBehaviour> { new ServerInfoBehaviourOk () });
+				UIManager.Instance.popupShow (UIManager.UIPOPUP.UIADSVIDEOREWARD);
 				break;
 			case "failed":
 				showNoVideo ();

@@ -30,7 +30,7 @@ public class InAppManager : Singleton<InAppManager>
 
 	public void restore()
 	{
-		if (engine.canRestoreInApps ())
+		if (engine.canRestoreInApps () && engine.hasInAppToRestore ())
 			engine.restoreInApps ();
 		else
 			showResult (ErrorInApp.RESTORE_FAILED);

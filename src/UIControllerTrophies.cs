@@ -44,6 +44,7 @@ public class UIControllerTrophies : UIController {
     private void setupTrophies() {
         getView().trophies.Clear();
         GameObjectUtils.DestroyChildren(getView().containerTrophies.transform);
+        cases.Clear();
         // Each entry is how many trophies one case holds, in order; achievements beyond their sum
         // of 27 would index past the list.
         List<int> nbsPerSegment = new List<int>{3, 6, 4, 4, 6, 4};

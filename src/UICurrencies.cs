@@ -13,7 +13,7 @@ public class UICurrencies : MonoBehaviour {
     Singleton<AuthManager>.Instance.onAuthLogout += this.OnLogout;
   }
 
-  void Destroy() {
+  void OnDestroy() {
     // Remove callbacks
     Singleton<UserManager>.Instance.onUpdateUser -= this.OnLogin;
     Singleton<AuthManager>.Instance.onAuthLogout -= this.OnLogout;

@@ -33,6 +33,8 @@ public class UISubHeader : Singleton<UISubHeader>
     {
         Singleton<UIManager>.Instance.onShowMenu += onShowMenu;
         Singleton<UIManager>.Instance.onHideMenu += onHideMenu;
+        Singleton<UIManager>.Instance.onPopupDisplay += onPopupDisplay;
+        Singleton<UIManager>.Instance.onPopupHide += onPopupHide;
 
         foreach (UITemplate template in GetComponentsInChildren<UITemplate>(true))
         {

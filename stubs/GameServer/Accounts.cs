@@ -35,6 +35,10 @@ namespace QuizServer
 		/// The current tournament's games, the last one being the current round's.
 		/// </summary>
 		public readonly List<Match> tournamentGames = new List<Match>();
+		/// <summary>
+		/// What the achievements count that no other record keeps: TOURNAMENT, JOKER, VOUCHER.
+		/// </summary>
+		public readonly Dictionary<string, int> counts = new Dictionary<string, int>();
 
 		public string nickname
 		{
@@ -54,6 +58,7 @@ namespace QuizServer
 		const int VIDEO_WAIT = 120;
 
 		readonly List<Account> accounts = new List<Account>();
+		public int voucherCodes = 100;
 		readonly Dictionary<string, Account> tokens = new Dictionary<string, Account>();
 		int accountCount;
 
@@ -119,6 +124,7 @@ namespace QuizServer
 		{
 			if (account == null)
 				return new Dictionary<string, object>();
+			Tree.set(account.user, "achievements/achievements", achievements(account));
 			Tree.set(account.user, "ads/secondRemaining", Math.Max(0, (int)Math.Ceiling((account.nextVideo - DateTime.Now).TotalSeconds)));
 			foreach (string board in new[] { LEADERBOARD_ALL, LEADERBOARD_WEEKLY })
 			{
@@ -248,6 +254,7 @@ namespace QuizServer
 			if (Tree.number(call.me.user, "currencies/gold") < cost)
 				throw new Refusal("JOKER_NOT_AVAILABLE");
 			Tree.add(call.me.user, "currencies/gold", -cost);
+			call.me.counts["JOKER"] = call.me.counts.GetValueOrDefault("JOKER") + 1;
 			return userReply(call.me);
 		}
 
@@ -281,17 +288,20 @@ namespace QuizServer
 
 		/// <summary>
 		/// Medals (voucher progress, one a match won) turn into a discount code: 25 medals give
-		/// 25 %, 10 give 20 %. With fewer, or a code already handed out, the user comes back as is.
+		/// 25 %, 10 give 20 %, while the shop's stock of codes (voucherCodes) lasts. With fewer medals,
+		/// a code already handed out or no code left, the user comes back as is.
 		/// </summary>
 		Dictionary<string, object> redeemVoucher(Call call)
 		{
 			Dictionary<string, object> user = call.me.user;
 			int progress = Tree.number(user, "voucher/progress");
 			int spent = progress >= 25 ? 25 : progress >= 10 ? 10 : 0;
-			if ((string)Tree.get(user, "voucher/code") == "" && spent > 0)
+			if ((string)Tree.get(user, "voucher/code") == "" && spent > 0 && voucherCodes > 0)
 			{
+				voucherCodes--;
 				Tree.add(user, "voucher/progress", -spent);
 				Tree.set(user, "voucher/codeValue", spent == 25 ? 25 : 20);
+				call.me.counts["VOUCHER"] = call.me.counts.GetValueOrDefault("VOUCHER") + 1;
 				Tree.set(user, "voucher/code", "QUIZ-" + random.Next(0x100000, 0xFFFFFF).ToString("X6", CultureInfo.InvariantCulture));
 			}
 			return userReply(call.me);

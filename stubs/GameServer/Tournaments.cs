@@ -97,6 +97,7 @@ namespace QuizServer
 				if (Tree.number(me.user, "currencies/ticket") < 1)
 					throw new Refusal("NOT_ENOUGH_TICKET");
 				Tree.add(me.user, "currencies/ticket", -1);
+				me.counts["TOURNAMENT"] = me.counts.GetValueOrDefault("TOURNAMENT") + 1;
 				me.tournamentGames.Clear();
 				Tree.set(me.user, "tournaments/tournament", Tree.obj("score", 0, "life", TOURNAMENT_LIVES,
 					"currentRound", tournamentRound(1), "previousRounds", new List<object>()));
