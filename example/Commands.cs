@@ -78,7 +78,7 @@ public static class Commands
 	public static bool tap(string handler)
 	{
 		string[] words = handler.Split(' ');
-		int skip = words.Length > 1 ? int.Parse(words[1]) - 1 : 0;
+		int skip = words.Length > 1 && int.TryParse(words[1], out int nth) ? nth - 1 : 0;
 		List<Component> parts = shown();
 		foreach (Component part in parts.Concat(parts.SelectMany(shownPart => shownPart.GetComponentsInChildren<MonoBehaviour>()).Except(parts)))
 		{

@@ -58,7 +58,8 @@ public class UIViewFriendsList : UIView
         if (getController().getFriend() == null)
         {
             txtNoFriends.text = TextManager.GetText("menu_friends_no_friends");
-            foreach (Transform child in FriendContainer) Destroy(child.gameObject);
+            foreach (Transform child in FriendContainer)
+                Destroy(child.gameObject);
             return;
         }
 
