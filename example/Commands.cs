@@ -54,7 +54,7 @@ public static class Commands
 		return null;
 	}
 
-	/// <summary>What a tap or a look reaches, the frontmost first: the server message, the open popup, the current view, its controller, its templates and the main menu.</summary>
+	/// <summary>What a tap or a look reaches, the frontmost first: the server message, the open popup, the current view, its controller, its templates, the header, the sub-header and the main menu.</summary>
 	static List<Component> shown()
 	{
 		UIManager manager = Singleton<UIManager>.Instance;
@@ -69,15 +69,21 @@ public static class Commands
 		parts.Add(manager.getHeader(menu));
 		parts.Add(manager.getSubHeader(menu));
 		parts.Add(Singleton<CanvasMainscreen>.Instance.header);
+		parts.Add(Singleton<CanvasMainscreen>.Instance.subHeader);
 		parts.Add(Scene.mainMenu);
 		return parts.Where(part => part != null && part.gameObject.activeInHierarchy).ToList();
 	}
 
+	/// <summary>A handler on a shown part, else on a shown part's child; "OBJECT.NAME" taps NAME on the child object named OBJECT.</summary>
 	public static bool tap(string handler)
 	{
-		foreach (Component part in shown())
+		string[] named = handler.Split('.', 2);
+		List<Component> parts = shown();
+		foreach (Component part in parts.Concat(parts.SelectMany(shownPart => shownPart.GetComponentsInChildren<MonoBehaviour>())))
 		{
-			MethodInfo method = part.GetType().GetMethod(handler, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
+			if (named.Length == 2 && part.gameObject.name != named[0])
+				continue;
+			MethodInfo method = part.GetType().GetMethod(named[named.Length - 1], BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
 			if (method != null)
 			{
 				method.Invoke(part, null);
@@ -85,6 +91,12 @@ public static class Commands
 			}
 		}
 		return false;
+	}
+
+	/// <summary>The nearest name up from a button that isn't "button" (a UIButton's Button is named so).</summary>
+	static string buttonName(Transform button)
+	{
+		return button.gameObject.name != "button" || button.parent == null ? button.gameObject.name : buttonName(button.parent);
 	}
 
 	public static string screen()
@@ -102,7 +114,7 @@ public static class Commands
 				else if (shownPart is InputField)
 					text += "  " + owner + shownPart.gameObject.name + ": [" + ((InputField)shownPart).text + "]\n";
 				else if (shownPart is Button && ((Button)shownPart).interactable)
-					text += "  button " + owner + shownPart.gameObject.name + "\n";
+					text += "  button " + buttonName(shownPart.transform) + "\n";
 			}
 		}
 		return text;

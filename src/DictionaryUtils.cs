@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Typed reads from MiniJSON-shaped dictionaries. A missing key, a wrong type or a null dictionary
-/// gives an empty container, or null/default for single values.
+/// gives an empty container (a do-nothing action for an action), or null/default for single values.
 /// </summary>
 public static class DictionaryUtils
 {
@@ -27,7 +27,7 @@ public static class DictionaryUtils
 
 	public static Action getSystemAction(Dictionary<string, object> dict, string key)
 	{
-		return getObject(dict, key) as Action;
+		return getObject(dict, key) as Action ?? delegate { };
 	}
 
 	public static T getGenericObj<T>(Dictionary<string, object> dict, string key)

@@ -35,6 +35,7 @@ public class UIPopupSettingsAccount : UIPopup
         Dictionary<string, string> data = new Dictionary<string, string>();
         if (Singleton<UserManager>.Instance.currentUser.getNickname() != inputNickname.text)
         {
+            data.Add("nickname", inputNickname.text);
         }
 
         if (inputEmail.text != string.Empty && Singleton<UserManager>.Instance.currentUser.getEmail() != inputEmail.text)
@@ -50,7 +51,8 @@ public class UIPopupSettingsAccount : UIPopup
 
         task.onTaskSucceeded += delegate(Task obj)
         {
-            PlayerPrefs.SetString(GeneralConfig.getPlayerPrefsKey("AUTH_MAIL_PASSWORD"), this.inputPassword.text);
+            if (this.inputPassword.text != string.Empty)
+                PlayerPrefs.SetString(GeneralConfig.getPlayerPrefsKey("AUTH_MAIL_PASSWORD"), this.inputPassword.text);
             OnClickBtnOK();
         };
 

@@ -30,6 +30,8 @@ public class UIViewVersus : UIView {
   }
 
   public override void translate() {
+    // A language switch translates this view too, also while no match has been opened.
+    if (Singleton<GameManager>.Instance.currentGame == null) { return; }
     // Left player pseudo
     this.pseudo1.text = Singleton<UserManager>.Instance.currentUser.getNickname();
 
