@@ -178,7 +178,7 @@ public class AccountJobsTests
 			play.run("tap OnClickNavLeft");
 			play.until(() => play.at(UIManager.UIMENU.UIFRIENDSLIST));
 
-			Scene.mainMenu.OnClickBtnBack();
+			play.run("tap UIMainMenu.OnClickBtnBack");
 			play.until(() => play.at(UIManager.UIMENU.UIGAMELIST));
 			Assert.False(menuShown);
 			play.run("tap OnClickBtnMainMenu", "tap OnClickBtnSettings", "tap OnClickBtnBack");
