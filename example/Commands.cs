@@ -54,7 +54,7 @@ public static class Commands
 		return null;
 	}
 
-	/// <summary>What a tap or a look reaches, the frontmost first: the server message, the open popup, the current view, its controller, its templates and the main menu.</summary>
+	/// <summary>What a tap or a look reaches, the frontmost first: the server message, the open popup, the current view, its controller, its templates, the header, the sub-header and the main menu.</summary>
 	static List<Component> shown()
 	{
 		UIManager manager = Singleton<UIManager>.Instance;
@@ -74,15 +74,18 @@ public static class Commands
 		return parts.Where(part => part != null && part.gameObject.activeInHierarchy).ToList();
 	}
 
-	/// <summary>Taps NAME on the frontmost part that has it, else "NAME N" on the Nth shown child that has it (a list's slot; the first without N).</summary>
+	/// <summary>Taps NAME on the frontmost part that has it, else on a shown part's child: "OBJECT.NAME" on the child object named OBJECT, "NAME N" on the Nth one that has it (a list's slot).</summary>
 	public static bool tap(string handler)
 	{
 		string[] words = handler.Split(' ');
 		int skip = words.Length > 1 && int.TryParse(words[1], out int nth) ? nth - 1 : 0;
+		string[] named = words[0].Split('.', 2);
 		List<Component> parts = shown();
 		foreach (Component part in parts.Concat(parts.SelectMany(shownPart => shownPart.GetComponentsInChildren<MonoBehaviour>()).Except(parts)))
 		{
-			MethodInfo method = part.GetType().GetMethod(words[0], BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
+			if (named.Length == 2 && part.gameObject.name != named[0])
+				continue;
+			MethodInfo method = part.GetType().GetMethod(named[named.Length - 1], BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
 			if (method != null && skip-- == 0)
 			{
 				method.Invoke(part, null);
@@ -90,6 +93,12 @@ public static class Commands
 			}
 		}
 		return false;
+	}
+
+	/// <summary>The nearest name up from a button that isn't "button" (a UIButton's Button is named so).</summary>
+	static string buttonName(Transform button)
+	{
+		return button.gameObject.name != "button" || button.parent == null ? button.gameObject.name : buttonName(button.parent);
 	}
 
 	public static string screen()
@@ -107,7 +116,7 @@ public static class Commands
 				else if (shownPart is InputField)
 					text += "  " + owner + shownPart.gameObject.name + ": [" + ((InputField)shownPart).text + "]\n";
 				else if (shownPart is Button && ((Button)shownPart).interactable)
-					text += "  button " + owner + shownPart.gameObject.name + "\n";
+					text += "  button " + buttonName(shownPart.transform) + "\n";
 			}
 		}
 		return text;
