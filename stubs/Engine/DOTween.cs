@@ -301,6 +301,13 @@ namespace DG.Tweening
 			}
 		}
 
+		/// <summary>Drops every running tween (the host's Reset).</summary>
+		internal static void clear()
+		{
+			running.Clear();
+			EngineHost.onFrame -= update;
+		}
+
 		private static T add<T>(T t) where T : Tween
 		{
 			running.Add(t);

@@ -98,6 +98,7 @@ namespace UnityEngine
 			Time.frameCount = 0;
 			quitRequested = false;
 			PlayerPrefs.Forget();
+			DG.Tweening.DOTween.clear();
 		}
 
 		internal static void Awake(MonoBehaviour b)
