@@ -84,6 +84,20 @@ public static class Commands
 				return true;
 			}
 		}
+		// OBJECT.NAME taps the handler of a shown object inside them, e.g. a game list slot.
+		string[] named = handler.Split('.');
+		if (named.Length == 2)
+		{
+			foreach (MonoBehaviour inside in shown().SelectMany(part => part.GetComponentsInChildren<MonoBehaviour>()).Where(inside => inside.gameObject.name == named[0]))
+			{
+				MethodInfo method = inside.GetType().GetMethod(named[1], BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
+				if (method != null)
+				{
+					method.Invoke(inside, null);
+					return true;
+				}
+			}
+		}
 		return false;
 	}
 

@@ -106,6 +106,8 @@ public static class Scene
 		gameList.prefabFreeSlot = Prefab<UIGameListSlot>().gameObject;
 
 		Controller<UIControllerQuestions>(UIManager.UIMENU.UIQUESTIONS).prefabCard = Prefab<UICard>().gameObject;
+		foreach (UIButtonAnswer answer in View<UIViewQuestions>(UIManager.UIMENU.UIQUESTIONS).GetComponentsInChildren<UIButtonAnswer>(true).Where(answer => answer.GetComponent<CanvasGroup>() == null))
+			answer.gameObject.AddComponent<CanvasGroup>();
 
 		UIControllerRowScore rowScore = Controller<UIControllerRowScore>(UIManager.UIMENU.UIROWSCORE);
 		rowScore.prefabRound = Prefab<UIRowScoreRound>().gameObject;
@@ -115,6 +117,9 @@ public static class Scene
 		rowTournament.prefabRound = Prefab<UIRowTournamentRound>().gameObject;
 		rowTournament.prefabRound.GetComponent<UIRowTournamentRound>().prefabScore = rowScore.prefabRound.GetComponent<UIRowScoreRound>().prefabScore;
 		rowTournament.prefabBtnPlay = rowScore.prefabBtnPlay;
+		rowTournament.prefabRound.AddComponent<CanvasGroup>();
+		if (rowTournament.prefabBtnPlay.GetComponent<CanvasGroup>() == null)
+			rowTournament.prefabBtnPlay.AddComponent<CanvasGroup>();
 
 		UIControllerTrophies trophies = Controller<UIControllerTrophies>(UIManager.UIMENU.UITROPHIES);
 		trophies.prefabCase = Prefab<RectTransform>().gameObject;

@@ -264,7 +264,8 @@ public class UIControllerQuestions : UIController {
 	}
 
 	/// <summary>
-	/// Only normal mode submits answers to the server; tournament mode only ends the round locally.
+	/// Submits the answers: to the match in normal mode; in tournament mode to the current round,
+	/// which is then closed before its end popup shows.
 	/// </summary>
 	public void gameover(){
 		this.getView ().gameover ();
@@ -285,6 +286,18 @@ public class UIControllerQuestions : UIController {
 			});
 			task.onTaskSucceeded += (Task obj) => {
 				Singleton<UIManager>.Instance.popupShow(UIManager.UIPOPUP.UIENDROW);
+			};
+		}
+		if (UIControllerCategories.currentMode == UIControllerCategories.MODE.TOURNAMENT) {
+			UIPopupEndRowTournament.gameRoundIndex = Singleton<TournamentManager>.Instance.getCurrentGame ().getIndex () - 1;
+			task = Singleton<TournamentManager>.Instance.answerQuestions (answers, 0);
+			Singleton<CanvasManager> .Instance.canvasServerInfo.setTaskEvent (task, new List<ServerInfoBehaviour>{ new ServerInfoBehaviourRetryCancelHome () });
+			task.onTaskSucceeded += (Task obj) => {
+				Task end = Singleton<TournamentManager>.Instance.finishGame ();
+				Singleton<CanvasManager> .Instance.canvasServerInfo.setTaskEvent (end, new List<ServerInfoBehaviour>{ new ServerInfoBehaviourRetryCancelHome () });
+				end.onTaskSucceeded += (Task sender) => {
+					Singleton<UIManager>.Instance.popupShow(UIManager.UIPOPUP.UIENDROWTOURNAMENT);
+				};
 			};
 		}
 

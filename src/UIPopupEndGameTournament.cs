@@ -160,6 +160,7 @@ public class UIPopupEndGameTournament : UIPopup
 			Singleton<UserManager>.Instance.setCurrentUser (userTask);
 		}
 		
+		Singleton<QuizEngineManager>.Instance.needDispatchRefresh = true;
 		Singleton<UIManager>.Instance.goTo(UIManager.UIMENU.UIGAMELIST);
 		// Waiting one frame after navigating lets the game list open before the popup closes.
 		yield return 0;

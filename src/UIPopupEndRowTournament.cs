@@ -100,7 +100,7 @@ public class UIPopupEndRowTournament : UIPopup
         {
             isFinished = true;
             txtPlayerLeft.gameObject.SetActive(true);
-            int scoreOpp = Singleton<TournamentManager>.Instance.getCurrentGame().getOpponentScore();
+            int scoreOpp = gameRound.getOpponentScore();
 
             for (int i = 0; i <= scoreOpp; i++)
             {
