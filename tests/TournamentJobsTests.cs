@@ -8,12 +8,6 @@ using Xunit;
 public class TournamentJobsTests
 {
 	/// <summary>Lets tweens an earlier test left running end on an empty scene first.</summary>
-	public TournamentJobsTests()
-	{
-		EngineHost.Reset();
-		EngineHost.RunUntil(() => false, 1f);
-	}
-
 	static TournamentManager tournament { get { return Singleton<TournamentManager>.Instance; } }
 
 	/// <summary>Game list → new game → back to the game modes → tournament → start.</summary>
