@@ -29,10 +29,18 @@ public static class Program
 		while (!EngineHost.quitRequested)
 		{
 			long start = clock.ElapsedMilliseconds;
-			while (lines.TryTake(out string command))
+			if (lines.TryTake(out string command))
 			{
-				if (!Commands.Run(command))
-					return 0;
+				try
+				{
+					if (!Commands.Run(command))
+						return 0;
+				}
+				catch (Exception e)
+				{
+					// As the engine does with an error in a handler: logged, and the game goes on.
+					UnityEngine.Debug.LogError(e.InnerException ?? e);
+				}
 			}
 			EngineHost.Frame(frame);
 			int rest = (int)(frame * 1000) - (int)(clock.ElapsedMilliseconds - start);

@@ -106,6 +106,8 @@ public static class Scene
 		gameList.prefabFreeSlot = Prefab<UIGameListSlot>().gameObject;
 
 		Controller<UIControllerQuestions>(UIManager.UIMENU.UIQUESTIONS).prefabCard = Prefab<UICard>().gameObject;
+		foreach (UIButtonAnswer answer in View<UIViewQuestions>(UIManager.UIMENU.UIQUESTIONS).GetComponentsInChildren<UIButtonAnswer>(true).Where(answer => answer.GetComponent<CanvasGroup>() == null))
+			answer.gameObject.AddComponent<CanvasGroup>();
 
 		UIControllerRowScore rowScore = Controller<UIControllerRowScore>(UIManager.UIMENU.UIROWSCORE);
 		rowScore.prefabRound = Prefab<UIRowScoreRound>().gameObject;
@@ -121,6 +123,9 @@ public static class Scene
 		rowTournament.prefabRound = Prefab<UIRowTournamentRound>().gameObject;
 		rowTournament.prefabRound.GetComponent<UIRowTournamentRound>().prefabScore = rowScore.prefabRound.GetComponent<UIRowScoreRound>().prefabScore;
 		rowTournament.prefabBtnPlay = rowScore.prefabBtnPlay;
+		rowTournament.prefabRound.AddComponent<CanvasGroup>();
+		if (rowTournament.prefabBtnPlay.GetComponent<CanvasGroup>() == null)
+			rowTournament.prefabBtnPlay.AddComponent<CanvasGroup>();
 
 		UIControllerTrophies trophies = Controller<UIControllerTrophies>(UIManager.UIMENU.UITROPHIES);
 		trophies.prefabCase = Prefab<RectTransform>().gameObject;
@@ -158,6 +163,8 @@ public static class Scene
 		}
 
 		View<UIViewRanking>(UIManager.UIMENU.UIRANKING).slotsRank.AddRange(Children<UIViewRankingSlot>(View<UIViewRanking>(UIManager.UIMENU.UIRANKING).transform, Names("Slot", 10)));
+		foreach (UIViewRankingSlot slot in View<UIViewRanking>(UIManager.UIMENU.UIRANKING).slotsRank)
+			slot.gameObject.AddComponent<Image>();
 		UIViewRedeem redeem = View<UIViewRedeem>(UIManager.UIMENU.UIREDEEM);
 		redeem.ActiveStepsList = Children<Button>(redeem.transform, "Step1", "Step2").Select(step => Add<RectTransform>(step.transform, "Active").gameObject).ToList();
 		redeem.BtnRedeem.gameObject.AddComponent<UIButtonText>();
@@ -165,6 +172,8 @@ public static class Scene
 		viewRowTournament.dotsRight.AddRange(Children<Image>(viewRowTournament.transform, Names("Life", 3)));
 		UIPopupEndRowTournament endRowTournament = Singleton<CanvasPopup>.Instance.popups.GetComponentInChildren<UIPopupEndRowTournament>(true);
 		endRowTournament.dotsRight.AddRange(Children<Image>(endRowTournament.transform, Names("Life", 3)));
+		// The sub-header's side arrows, which step through the main menu's screens.
+		Children<UIButtonNav>(mainscreen.subHeader.transform, "btnNavLeft", "btnNavRight");
 		foreach (UICamembert camembert in Everything().OfType<UICamembert>())
 			camembert.slices.AddRange(Children<RectTransform>(camembert.transform, Names("Slice", 6)).Select(slice => slice.gameObject));
 	}
