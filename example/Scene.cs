@@ -113,12 +113,9 @@ public static class Scene
 		rowScore.prefabRound = Prefab<UIRowScoreRound>().gameObject;
 		rowScore.prefabRound.GetComponent<UIRowScoreRound>().prefabScore = Prefab<UIScore>().gameObject;
 		rowScore.prefabBtnPlay = Prefab<UIButtonText>().gameObject;
-		// The round rows and their play button fade, and the answer buttons fade in.
+		// The round rows and their play button fade.
 		rowScore.prefabRound.AddComponent<CanvasGroup>();
 		rowScore.prefabBtnPlay.AddComponent<CanvasGroup>();
-		UIViewQuestions questions = View<UIViewQuestions>(UIManager.UIMENU.UIQUESTIONS);
-		foreach (UIButtonAnswer answer in new[] { questions.btnAnswer1, questions.btnAnswer2, questions.btnAnswer3, questions.btnAnswer4 })
-			answer.gameObject.AddComponent<CanvasGroup>();
 		UIControllerRowTournament rowTournament = Controller<UIControllerRowTournament>(UIManager.UIMENU.UIROWTOURNAMENT);
 		rowTournament.prefabRound = Prefab<UIRowTournamentRound>().gameObject;
 		rowTournament.prefabRound.GetComponent<UIRowTournamentRound>().prefabScore = rowScore.prefabRound.GetComponent<UIRowScoreRound>().prefabScore;

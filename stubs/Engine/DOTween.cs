@@ -212,9 +212,6 @@ namespace DG.Tweening
 	{
 		private static readonly List<Tween> running = new List<Tween>();
 
-		/// <summary>EngineHost.Reset drops the tweens of the objects it destroys.</summary>
-		internal static void reset() { running.Clear(); }
-
 		public static TweenerCore<int, int, NoOptions> To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration)
 		{
 			return make<int, NoOptions>(getter, setter, endValue, duration, (a, b, f) => (int)Math.Round(a + (b - a) * f));

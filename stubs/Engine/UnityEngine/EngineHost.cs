@@ -81,7 +81,7 @@ namespace UnityEngine
 		/// <summary>The key is down (Input.GetKeyDown) during the next frame.</summary>
 		public static void pressKey(KeyCode key) { keysNext.Add(key); }
 
-		/// <summary>Destroys every object now and clears time, keys, invokes, coroutines, tweens and the quit flag.</summary>
+		/// <summary>Destroys every object now and clears time, keys, invokes, coroutines and the quit flag.</summary>
 		public static void Reset()
 		{
 			foreach (GameObject go in objects.ToArray())
@@ -90,7 +90,6 @@ namespace UnityEngine
 			objects.Clear();
 			behaviours.Clear();
 			coroutines.Clear();
-			DG.Tweening.DOTween.reset();
 			invokes.Clear();
 			pendingDestroy.Clear();
 			keysDown.Clear();
