@@ -12,8 +12,19 @@ using Json = System.Collections.Generic.Dictionary<string, object>;
 
 /// <summary>Match jobs: Ann plays through the start's screens, the others straight through the server.</summary>
 [Collection("Engine")]
-public class MatchJobsTests
+public class MatchJobsTests : IDisposable
 {
+	readonly Play play = new Play();
+	readonly Form bob;
+
+	public MatchJobsTests()
+	{
+		play.signUp("ann@example.com", "secret1", "Ann");
+		bob = play.player("bob@example.com", "Bob");
+	}
+
+	public void Dispose() { play.Dispose(); }
+
 	static T view<T>(M id) where T : UIView { return (T)Singleton<UIManager>.Instance.getView(id); }
 	static T ctl<T>(M id) where T : UIController { return (T)Singleton<UIManager>.Instance.getController(id); }
 	static T shown<T>(P id) where T : UIPopup { return (T)Singleton<UIManager>.Instance.getPopup(id); }
@@ -21,23 +32,15 @@ public class MatchJobsTests
 	static Json d(object o) { return (Json)o; }
 	static List<object> l(object o) { return (List<object>)o; }
 	static Form me() { CognitoIdentity c = Singleton<AuthManager>.Instance.cognitoIdentity; return new Form { { "identity_id", c.getIdentityID() }, { "token", c.getToken() } }; }
-	static string idOf(Play play, Form who) { return (string)d(play.call("account/refresh", who)["user"])["id"]; }
-	static string open(Play play, Form who, string opponent) { return (string)d(play.call("game/new", who, "opponent_id", opponent)["game"])["id"]; }
-	static void go(Play play, M menu) { play.until(() => play.at(menu)); }
-	static void popup(Play play, P id) { play.until(() => play.popup == id && Commands.openPopup().gameObject.activeInHierarchy); }
-	static string info(Play play) { play.until(() => play.serverInfo != null); return play.serverInfo; }
+	string idOf(Form who) { return (string)d(play.call("account/refresh", who)["user"])["id"]; }
+	string open(Form who, string opponent) { return (string)d(play.call("game/new", who, "opponent_id", opponent)["game"])["id"]; }
+	void go(M menu) { play.until(() => play.at(menu)); }
+	void popup(P id) { play.until(() => play.popup == id && Commands.openPopup().gameObject.activeInHierarchy); }
+	string info() { play.until(() => play.serverInfo != null); return play.serverInfo; }
 	static PointerEventData at(float x) { return new PointerEventData { position = new Vector2(x, 0) }; }
 
-	static Play ann(out Form bob)
-	{
-		Play play = new Play();
-		play.signUp("ann@example.com", "secret1", "Ann");
-		bob = play.player("bob@example.com", "Bob");
-		return play;
-	}
-
 	/// <summary>The error name a server call is refused with, or null.</summary>
-	static string refusal(Play play, string uri, Form who, params string[] fields)
+	string refusal(string uri, Form who, params string[] fields)
 	{
 		Form form = new Form(who);
 		for (int i = 0; i < fields.Length; i += 2)
@@ -47,7 +50,7 @@ public class MatchJobsTests
 	}
 
 	/// <summary>A round through the server: the first offered category, every answer right or wrong.</summary>
-	static Json serverRound(Play play, Form who, string id, bool right)
+	Json serverRound(Form who, string id, bool right)
 	{
 		Json round = d(l(d(play.call("game/get", who, "game_id", id)["game"])["rounds"]).Last());
 		Json g = d(play.call("game/select/favorite/category", who, "game_id", id, "favorite_category_id", l(round["availableCategories"])[0].ToString())["game"]);
@@ -60,16 +63,16 @@ public class MatchJobsTests
 		return d(play.call("game/answer/questions", who, fields.ToArray())["game"]);
 	}
 
-	static void newGame(Play play, string how)
+	void newGame(string how)
 	{
-		go(play, M.UIGAMELIST);
+		go(M.UIGAMELIST);
 		play.run("tap OnClickBtnNewGame");
-		go(play, M.UIGAMEMODMP);
+		go(M.UIGAMEMODMP);
 		play.run("tap " + how);
 	}
 
 	/// <summary>On the categories: a card tapped as the favourite, the deal, then play.</summary>
-	static void pick(Play play, int card, string then = "tap OnClickBtnPlay")
+	void pick(int card, string then = "tap OnClickBtnPlay")
 	{
 		UIViewCategories v = view<UIViewCategories>(M.UICATEGORIES);
 		play.until(() => play.at(M.UICATEGORIES) && v.categoryCards[0].GetComponent<UnityEngine.UI.Button>().interactable);
@@ -78,16 +81,16 @@ public class MatchJobsTests
 		play.run(then);
 	}
 
-	static void uiRound(Play play, bool right)
+	void uiRound(bool right)
 	{
-		pick(play, 1);
+		pick(1);
 		for (int i = 0; i < 7; i++)
-			answer(play, right);
+			answer(right);
 		play.until(() => play.at(M.UIROWSCORE) && play.popup == P.NONE, 30);
 	}
 
 	/// <summary>Waits for a question; taps an answer right or wrong, if asked.</summary>
-	static UIButtonAnswer answer(Play play, bool? right)
+	UIButtonAnswer answer(bool? right)
 	{
 		UIViewQuestions q = view<UIViewQuestions>(M.UIQUESTIONS);
 		Func<int, UIButtonAnswer> btn = q.getBtnAnswerById;
@@ -99,7 +102,7 @@ public class MatchJobsTests
 		return btn(slot);
 	}
 
-	static UIControllerRowScore rowScore(Play play, string button)
+	UIControllerRowScore rowScore(string button)
 	{
 		UIControllerRowScore rows = ctl<UIControllerRowScore>(M.UIROWSCORE);
 		play.until(() => play.at(M.UIROWSCORE) && rows.btnPlay != null && rows.btnPlay.label.text == button);
@@ -107,7 +110,7 @@ public class MatchJobsTests
 	}
 
 	/// <summary>The list refreshed from the header, its first match opened if asked.</summary>
-	static UIControllerGameList list(Play play, bool openFirst = false)
+	UIControllerGameList list(bool openFirst = false)
 	{
 		UIControllerGameList list = ctl<UIControllerGameList>(M.UIGAMELIST);
 		play.run("tap OnClickBtnRefresh");
@@ -120,245 +123,209 @@ public class MatchJobsTests
 	[Fact]
 	public void RandomMatchVersusFavouriteDealtWheelLandsNoJokersWithoutGold()
 	{
-		Form bob;
-		using (Play play = ann(out bob))
-		{
-			open(play, bob, "");
-			while (refusal(play, "account/joker/use", me()) == null) { }
-			newGame(play, "OnClickBtnRandom");
-			go(play, M.UIVERSUS);
-			UIViewVersus versus = view<UIViewVersus>(M.UIVERSUS);
-			Assert.Equal("Ann Bob", versus.pseudo1.text + " " + versus.pseudo2.text);
-			int favourite = game.getLastRound().getAvailableCategories()[1];
-			pick(play, 2, "screen");
-			UIControllerCategories categories = ctl<UIControllerCategories>(M.UICATEGORIES);
-			Assert.Equal(favourite + " 3", Q.categories[0].getId() + " " + categories.decks[1].label.text);
-			play.until(() => categories.wheel.selectedCategory != null && !categories.wheel.isScrolling);
-			Assert.Equal(favourite, categories.wheel.selectedCategory.category.getId());
-			play.run("tap OnClickBtnPlay");
-			answer(play, null);
-			UIViewQuestionsJoker jokers = view<UIViewQuestions>(M.UIQUESTIONS).containerJokers;
-			Assert.False(jokers.btnJoker5050.button.interactable || jokers.btnJokerTimer.button.interactable);
-		}
+		open(bob, "");
+		while (refusal("account/joker/use", me()) == null) { }
+		newGame("OnClickBtnRandom");
+		go(M.UIVERSUS);
+		UIViewVersus versus = view<UIViewVersus>(M.UIVERSUS);
+		Assert.Equal("Ann Bob", versus.pseudo1.text + " " + versus.pseudo2.text);
+		int favourite = game.getLastRound().getAvailableCategories()[1];
+		pick(2, "screen");
+		UIControllerCategories categories = ctl<UIControllerCategories>(M.UICATEGORIES);
+		Assert.Equal(favourite + " 3", Q.categories[0].getId() + " " + categories.decks[1].label.text);
+		play.until(() => categories.wheel.selectedCategory != null && !categories.wheel.isScrolling);
+		Assert.Equal(favourite, categories.wheel.selectedCategory.category.getId());
+		play.run("tap OnClickBtnPlay");
+		answer(null);
+		UIViewQuestionsJoker jokers = view<UIViewQuestions>(M.UIQUESTIONS).containerJokers;
+		Assert.False(jokers.btnJoker5050.button.interactable || jokers.btnJokerTimer.button.interactable);
 	}
 
 	[Fact]
 	public void RoundMarksAnswersJokersOnceAnswersSentAtTimeUp()
 	{
-		using (Play play = new Play())
-		{
-			play.signUp("ann@example.com", "secret1", "Ann");
-			newGame(play, "OnClickBtnRandom");
-			go(play, M.UIVERSUS);
-			Assert.Equal("Random opponent", view<UIViewVersus>(M.UIVERSUS).pseudo2.text);
-			pick(play, 1);
-			Q questions = ctl<Q>(M.UIQUESTIONS);
-			answer(play, true);
-			Assert.Equal(UIButtonAnswer.STATE.RED, answer(play, false).currentState);
-			Assert.Equal(1, questions.currentScore);
+		newGame("OnClickBtnRandom");
+		go(M.UIVERSUS);
+		Assert.Equal("Random opponent", view<UIViewVersus>(M.UIVERSUS).pseudo2.text);
+		pick(1);
+		Q questions = ctl<Q>(M.UIQUESTIONS);
+		answer(true);
+		Assert.Equal(UIButtonAnswer.STATE.RED, answer(false).currentState);
+		Assert.Equal(1, questions.currentScore);
 
-			int gold = play.user.currency.getGold();
-			answer(play, null);
-			UIViewQuestions q = view<UIViewQuestions>(M.UIQUESTIONS);
-			play.run("tap OnClickBtnJoker5050", "tap OnClickBtnJoker5050");
-			play.until(() => play.user.currency.getGold() == gold - 1);
-			Assert.Equal(2, Enumerable.Range(1, 4).Count(i => q.getBtnAnswerById(i).button.interactable));
-			questions.changeTime(-30);
-			float time = questions.currentTime;
-			play.run("tap OnClickBtnJokerTimer", "tap OnClickBtnJokerTimer");
-			Assert.InRange(questions.currentTime, time + 14, time + 15);
-			play.until(() => play.user.currency.getGold() == gold - 2);
-			answer(play, true);
+		int gold = play.user.currency.getGold();
+		answer(null);
+		UIViewQuestions q = view<UIViewQuestions>(M.UIQUESTIONS);
+		play.run("tap OnClickBtnJoker5050", "tap OnClickBtnJoker5050");
+		play.until(() => play.user.currency.getGold() == gold - 1);
+		Assert.Equal(2, Enumerable.Range(1, 4).Count(i => q.getBtnAnswerById(i).button.interactable));
+		questions.changeTime(-30);
+		float time = questions.currentTime;
+		play.run("tap OnClickBtnJokerTimer", "tap OnClickBtnJokerTimer");
+		Assert.InRange(questions.currentTime, time + 14, time + 15);
+		play.until(() => play.user.currency.getGold() == gold - 2);
+		answer(true);
 
-			answer(play, null);
-			questions.changeTime(-questions.currentTime);
-			Assert.True(questions.timeUpText.activeSelf);
-			play.until(() => play.popup == P.UIENDROW && shown<UIPopupEndRow>(P.UIENDROW).rowScoreRound.rightScore.label.text == "2");
-			Json seat = d(l(d(play.call("game/get", me(), "game_id", game.getId())["game"])["roundsUser1"])[0]);
-			Assert.Equal("FINISHED 3 " + (gold - 2), seat["answer_state"] + " " + l(seat["roundQuestions"]).Count + " " + play.user.currency.getGold());
-		}
+		answer(null);
+		questions.changeTime(-questions.currentTime);
+		Assert.True(questions.timeUpText.activeSelf);
+		play.until(() => play.popup == P.UIENDROW && shown<UIPopupEndRow>(P.UIENDROW).rowScoreRound.rightScore.label.text == "2");
+		Json seat = d(l(d(play.call("game/get", me(), "game_id", game.getId())["game"])["roundsUser1"])[0]);
+		Assert.Equal("FINISHED 3 " + (gold - 2), seat["answer_state"] + " " + l(seat["roundQuestions"]).Count + " " + play.user.currency.getGold());
 	}
 
 	[Fact]
 	public void RowScoreBothScoresSwipeHistoryNextRound()
 	{
-		Form bob;
-		using (Play play = ann(out bob))
-		{
-			string id = open(play, bob, "");
-			newGame(play, "OnClickBtnRandom");
-			uiRound(play, true);
-			serverRound(play, bob, id, false);
-			play.run("key F5");
-			UIControllerRowScore rows = rowScore(play, "PLAY");
-			UIRowScoreRound first = rows.rounds.Find(r => r.linkedGameRound.index == 0);
-			Assert.Equal("7 0", first.rightScore.label.text + " " + first.leftScore.label.text);
+		string id = open(bob, "");
+		newGame("OnClickBtnRandom");
+		uiRound(true);
+		serverRound(bob, id, false);
+		play.run("key F5");
+		UIControllerRowScore rows = rowScore("PLAY");
+		UIRowScoreRound first = rows.rounds.Find(r => r.linkedGameRound.index == 0);
+		Assert.Equal("7 0", first.rightScore.label.text + " " + first.leftScore.label.text);
 
-			rows.getView().OnSwipeBegin(at(100));
-			rows.getView().OnSwipeEnd(at(400));
-			first.OnClickBtnRound();
-			popup(play, P.UIROWHISTORY);
-			UIPopupRowHistory history = shown<UIPopupRowHistory>(P.UIROWHISTORY);
-			UIButtonHistoricAnswer[] answers = { history.answer1, history.answer2, history.answer3, history.answer4 };
-			Assert.Equal("Ann Bob", string.Join(" ", answers.Select(a => a.txtNickname.text).Where(n => n != "").OrderBy(n => n)));
-			play.run("tap OnClickBtnNextQuestion");
-			Assert.Equal(first.linkedGameRound.getQuestion(2, 1).getTxtQuestion(), history.txtQuestion.text);
-			play.run("tap OnClickBtnOK");
-			play.until(() => play.popup == P.NONE);
+		rows.getView().OnSwipeBegin(at(100));
+		rows.getView().OnSwipeEnd(at(400));
+		first.OnClickBtnRound();
+		popup(P.UIROWHISTORY);
+		UIPopupRowHistory history = shown<UIPopupRowHistory>(P.UIROWHISTORY);
+		UIButtonHistoricAnswer[] answers = { history.answer1, history.answer2, history.answer3, history.answer4 };
+		Assert.Equal("Ann Bob", string.Join(" ", answers.Select(a => a.txtNickname.text).Where(n => n != "").OrderBy(n => n)));
+		play.run("tap OnClickBtnNextQuestion");
+		Assert.Equal(first.linkedGameRound.getQuestion(2, 1).getTxtQuestion(), history.txtQuestion.text);
+		play.run("tap OnClickBtnOK");
+		play.until(() => play.popup == P.NONE);
 
-			rows.getView().OnSwipeBegin(at(400));
-			rows.getView().OnSwipeEnd(at(100));
-			Assert.False(first.isFocused);
-			play.run("tap OnClickBtnPlay");
-			go(play, M.UICATEGORIES);
-		}
+		rows.getView().OnSwipeBegin(at(400));
+		rows.getView().OnSwipeEnd(at(100));
+		Assert.False(first.isFocused);
+		play.run("tap OnClickBtnPlay");
+		go(M.UICATEGORIES);
 	}
 
 	[Fact]
 	public void EndOfMatchVictoryRewardOnceThenHome()
 	{
-		Form bob;
-		using (Play play = ann(out bob))
-		{
-			string id = open(play, bob, "");
-			open(play, me(), "");
-			serverRound(play, me(), id, true);
-			serverRound(play, bob, id, false);
-			serverRound(play, bob, id, false);
-			list(play, true);
-			rowScore(play, "PLAY");
-			play.run("tap OnClickBtnPlay");
-			uiRound(play, true);
-			rowScore(play, "REWARDS");
-			int gold = play.user.currency.getGold(), rank = play.user.profile.getRank();
-			play.run("tap OnClickBtnPlay");
-			UIPopupEndGame end = shown<UIPopupEndGame>(P.UIENDGAME);
-			play.until(() => end.btnGetIt.gameObject.activeSelf);
-			Assert.Equal("VICTORY! 10 " + gold, end.txtTitle.text + " " + end.reward3.label.text + " " + end.lblGold.label.text);
-			play.run("tap OnClickBtnOK");
-			play.until(() => end.lblGold.label.text == (gold + 10).ToString() && end.lblRank.label.text == (rank + 10).ToString());
-			popup(play, P.UIENDGAMEWATCHAD);
-			play.run("tap OnClickClose");
-			UIControllerGameList home = ctl<UIControllerGameList>(M.UIGAMELIST);
-			play.until(() => play.popup == P.NONE && play.at(M.UIGAMELIST) && home.slots.Count == 5 && !home.slots.Any(slot => slot is UIGameListSlotGame));
-			Assert.Equal("0", d(play.call("game/finish", me(), "game_id", id)["reward"])["gold"].ToString());
-		}
+		string id = open(bob, "");
+		open(me(), "");
+		serverRound(me(), id, true);
+		serverRound(bob, id, false);
+		serverRound(bob, id, false);
+		list(true);
+		rowScore("PLAY");
+		play.run("tap OnClickBtnPlay");
+		uiRound(true);
+		rowScore("REWARDS");
+		int gold = play.user.currency.getGold(), rank = play.user.profile.getRank();
+		play.run("tap OnClickBtnPlay");
+		UIPopupEndGame end = shown<UIPopupEndGame>(P.UIENDGAME);
+		play.until(() => end.btnGetIt.gameObject.activeSelf);
+		Assert.Equal("VICTORY! 10 " + gold, end.txtTitle.text + " " + end.reward3.label.text + " " + end.lblGold.label.text);
+		play.run("tap OnClickBtnOK");
+		play.until(() => end.lblGold.label.text == (gold + 10).ToString() && end.lblRank.label.text == (rank + 10).ToString());
+		popup(P.UIENDGAMEWATCHAD);
+		play.run("tap OnClickClose");
+		UIControllerGameList home = ctl<UIControllerGameList>(M.UIGAMELIST);
+		play.until(() => play.popup == P.NONE && play.at(M.UIGAMELIST) && home.slots.Count == 5 && !home.slots.Any(slot => slot is UIGameListSlotGame));
+		Assert.Equal("0", d(play.call("game/finish", me(), "game_id", id)["reward"])["gold"].ToString());
 	}
 
 	[Fact]
 	public void GiveUpOpponentWinsBothListsUpdate()
 	{
-		Form bob;
-		using (Play play = ann(out bob))
-		{
-			string id = open(play, me(), "");
-			open(play, bob, "");
-			UIControllerGameList games = list(play, true);
-			go(play, M.UIROWSCORE);
-			play.run("tap OnClickBtnGiveUp");
-			popup(play, P.UIGIVEUP);
-			play.run("tap OnClickBtnGiveUp");
-			play.until(() => play.at(M.UIGAMELIST) && play.popup == P.NONE && games.slots.Count == 5 && games.slots[0].txtState.text == "FINISHED");
-			Json seen = d(l(play.call("game/get", bob)["games"]).Single());
-			Assert.Equal("FINISHED 1 WIN_GIVE_UP", seen["state"] + " " + seen["user_1_giveup"] + " " + d(play.call("game/finish", bob, "game_id", id)["reward"])["gameUserState"]);
-			games.slots[0].OnClickBtn();
-			play.until(() => shown<UIPopupEndGame>(P.UIENDGAME).btnGetIt.gameObject.activeSelf);
-			Assert.Equal("DEFEAT", shown<UIPopupEndGame>(P.UIENDGAME).txtTitle.text);
-		}
+		string id = open(me(), "");
+		open(bob, "");
+		UIControllerGameList games = list(true);
+		go(M.UIROWSCORE);
+		play.run("tap OnClickBtnGiveUp");
+		popup(P.UIGIVEUP);
+		play.run("tap OnClickBtnGiveUp");
+		play.until(() => play.at(M.UIGAMELIST) && play.popup == P.NONE && games.slots.Count == 5 && games.slots[0].txtState.text == "FINISHED");
+		Json seen = d(l(play.call("game/get", bob)["games"]).Single());
+		Assert.Equal("FINISHED 1 WIN_GIVE_UP", seen["state"] + " " + seen["user_1_giveup"] + " " + d(play.call("game/finish", bob, "game_id", id)["reward"])["gameUserState"]);
+		games.slots[0].OnClickBtn();
+		play.until(() => shown<UIPopupEndGame>(P.UIENDGAME).btnGetIt.gameObject.activeSelf);
+		Assert.Equal("DEFEAT", shown<UIPopupEndGame>(P.UIENDGAME).txtTitle.text);
 	}
 
 	[Fact]
 	public void ChallengeByNicknameThenRefusalShows()
 	{
-		Form bob;
-		using (Play play = ann(out bob))
-		{
-			newGame(play, "OnClickBtnSearch");
-			go(play, M.UIGAMEMODMPSEARCH);
-			play.run("type searchInput Nobody", "tap OnClickBtnSearch");
-			Assert.Contains("No player with this nickname", info(play));
-			play.run("tap OnClickBtn1", "type searchInput Bob", "tap OnClickBtnSearch");
-			play.until(() => view<UIViewGameModMPSearch>(M.UIGAMEMODMPSEARCH).btnFound.gameObject.activeSelf);
-			play.run("tap OnClickBtnFound");
-			go(play, M.UIVERSUS);
-			Assert.Equal("Bob", view<UIViewVersus>(M.UIVERSUS).pseudo2.text);
-			uiRound(play, true);
-			play.run("tap OnClickBtnBack");
-			UIGameListSlot slot = list(play).slots[0];
-			Assert.StartsWith("CHALLENGE - ME VS Bob WAITING", slot.txtTitle.text + " " + slot.txtState.text);
-			play.call("game/defy/decline", bob, "game_id", game.getId());
-			play.run("tap OnClickBtnRefresh");
-			Assert.Equal("Challenge: Bob did not accept your challenge.", info(play));
-		}
+		newGame("OnClickBtnSearch");
+		go(M.UIGAMEMODMPSEARCH);
+		play.run("type searchInput Nobody", "tap OnClickBtnSearch");
+		Assert.Contains("No player with this nickname", info());
+		play.run("tap OnClickBtn1", "type searchInput Bob", "tap OnClickBtnSearch");
+		play.until(() => view<UIViewGameModMPSearch>(M.UIGAMEMODMPSEARCH).btnFound.gameObject.activeSelf);
+		play.run("tap OnClickBtnFound");
+		go(M.UIVERSUS);
+		Assert.Equal("Bob", view<UIViewVersus>(M.UIVERSUS).pseudo2.text);
+		uiRound(true);
+		play.run("tap OnClickBtnBack");
+		UIGameListSlot slot = list().slots[0];
+		Assert.StartsWith("CHALLENGE - ME VS Bob WAITING", slot.txtTitle.text + " " + slot.txtState.text);
+		play.call("game/defy/decline", bob, "game_id", game.getId());
+		play.run("tap OnClickBtnRefresh");
+		Assert.Equal("Challenge: Bob did not accept your challenge.", info());
 	}
 
 	[Fact]
 	public void ChallengeAcceptedAndFriendChallenged()
 	{
-		Form bob;
-		using (Play play = ann(out bob))
-		{
-			open(play, bob, play.user.getId());
-			play.run("tap OnClickBtnRefresh");
-			Assert.Equal("Challenge: Bob challenges you! Do you accept?", info(play));
-			play.run("tap OnClickBtn1");
-			rowScore(play, "PLAY");
-			Assert.Equal("IN_PROGRESS", game.getString("state"));
+		open(bob, play.user.getId());
+		play.run("tap OnClickBtnRefresh");
+		Assert.Equal("Challenge: Bob challenges you! Do you accept?", info());
+		play.run("tap OnClickBtn1");
+		rowScore("PLAY");
+		Assert.Equal("IN_PROGRESS", game.getString("state"));
 
-			play.call("account/friend/add", me(), "user_id", idOf(play, play.player("carl@example.com", "Carl")));
-			play.run("tap OnClickBtnBack");
-			newGame(play, "OnClickBtnFriend");
-			UIFRIEND friend = null;
-			play.until(() => play.at(M.UIFRIENDSLIST) && (friend = view<UIViewFriendsList>(M.UIFRIENDSLIST).GetComponentInChildren<UIFRIEND>()) != null);
-			friend.ButtonChallengeFriend();
-			go(play, M.UIVERSUS);
-			Assert.Equal("Carl DEFY PENDING", view<UIViewVersus>(M.UIVERSUS).pseudo2.text + " " + game.getString("type") + " " + game.getString("state"));
-		}
+		play.call("account/friend/add", me(), "user_id", idOf(play.player("carl@example.com", "Carl")));
+		play.run("tap OnClickBtnBack");
+		newGame("OnClickBtnFriend");
+		UIFRIEND friend = null;
+		play.until(() => play.at(M.UIFRIENDSLIST) && (friend = view<UIViewFriendsList>(M.UIFRIENDSLIST).GetComponentInChildren<UIFRIEND>()) != null);
+		friend.ButtonChallengeFriend();
+		go(M.UIVERSUS);
+		Assert.Equal("Carl DEFY PENDING", view<UIViewVersus>(M.UIVERSUS).pseudo2.text + " " + game.getString("type") + " " + game.getString("state"));
 	}
 
 	[Fact]
 	public void GameListSortedFreeSlotsFullRefused()
 	{
-		Form bob;
-		using (Play play = ann(out bob))
-		{
-			Form carl = play.player("carl@example.com", "Carl");
-			serverRound(play, me(), open(play, me(), idOf(play, play.player("dan@example.com", "Dan"))), true);
-			open(play, bob, "");
-			open(play, me(), "");
-			string finished = open(play, carl, play.user.getId());
-			play.call("game/defy/accept", me(), "game_id", finished);
-			play.call("game/giveup", carl, "game_id", finished);
-			Assert.Equal("FINISHED YOUR WAITING  ", string.Join(" ", list(play).slots.Select(slot => slot.txtState.text.Split(' ')[0])));
-			Assert.Equal("- GAMES 3/5 -", view<UIViewGameList>(M.UIGAMELIST).txtTitle.text);
+		Form carl = play.player("carl@example.com", "Carl");
+		serverRound(me(), open(me(), idOf(play.player("dan@example.com", "Dan"))), true);
+		open(bob, "");
+		open(me(), "");
+		string finished = open(carl, play.user.getId());
+		play.call("game/defy/accept", me(), "game_id", finished);
+		play.call("game/giveup", carl, "game_id", finished);
+		Assert.Equal("FINISHED YOUR WAITING  ", string.Join(" ", list().slots.Select(slot => slot.txtState.text.Split(' ')[0])));
+		Assert.Equal("- GAMES 3/5 -", view<UIViewGameList>(M.UIGAMELIST).txtTitle.text);
 
-			for (int i = 0; i < 2; i++)
-				open(play, play.player("p" + i + "@example.com", "P" + i), play.user.getId());
-			open(play, me(), "");
-			open(play, me(), "");
-			newGame(play, "OnClickBtnRandom");
-			Assert.Equal("New game: All your game slots are taken. Finish a game first.", info(play));
-		}
+		for (int i = 0; i < 2; i++)
+			open(play.player("p" + i + "@example.com", "P" + i), play.user.getId());
+		open(me(), "");
+		open(me(), "");
+		newGame("OnClickBtnRandom");
+		Assert.Equal("New game: All your game slots are taken. Finish a game first.", info());
 	}
 
 	[Fact]
 	public void TurnsAndRoundsUntilTheWinnerWithTheirRefusals()
 	{
-		Form bob;
-		using (Play play = ann(out bob))
-		{
-			Form ann = me();
-			Assert.Equal("DOUBLE_PERSONALITY", refusal(play, "game/new", ann, "opponent_id", play.user.getId()));
-			string id = open(play, ann, idOf(play, bob));
-			Assert.Equal("DEFY_NOT_AVAILABLE", refusal(play, "game/answer/questions", bob, "game_id", id));
-			serverRound(play, ann, id, true);
-			Assert.Equal("USER_CANT_PLAY", refusal(play, "game/answer/questions", ann, "game_id", id));
-			play.call("game/defy/accept", bob, "game_id", id);
-			Assert.Equal(2, l(serverRound(play, bob, id, false)["rounds"]).Count);
-			Assert.Equal("GAME_NOT_FINISHED", refusal(play, "game/finish", ann, "game_id", id));
-			serverRound(play, bob, id, false);
-			Json g = serverRound(play, ann, id, true), reward = d(play.call("game/finish", bob, "game_id", id)["reward"]);
-			Assert.Equal("FINISHED 2 LOSE 2 0", g["state"] + " " + l(g["rounds"]).Count + " " + reward["gameUserState"] + " " + reward["gold"] + " " + reward["rank"]);
-		}
+		Form ann = me();
+		Assert.Equal("DOUBLE_PERSONALITY", refusal("game/new", ann, "opponent_id", play.user.getId()));
+		string id = open(ann, idOf(bob));
+		Assert.Equal("DEFY_NOT_AVAILABLE", refusal("game/answer/questions", bob, "game_id", id));
+		serverRound(ann, id, true);
+		Assert.Equal("USER_CANT_PLAY", refusal("game/answer/questions", ann, "game_id", id));
+		play.call("game/defy/accept", bob, "game_id", id);
+		Assert.Equal(2, l(serverRound(bob, id, false)["rounds"]).Count);
+		Assert.Equal("GAME_NOT_FINISHED", refusal("game/finish", ann, "game_id", id));
+		serverRound(bob, id, false);
+		Json g = serverRound(ann, id, true), reward = d(play.call("game/finish", bob, "game_id", id)["reward"]);
+		Assert.Equal("FINISHED 2 LOSE 2 0", g["state"] + " " + l(g["rounds"]).Count + " " + reward["gameUserState"] + " " + reward["gold"] + " " + reward["rank"]);
 	}
 }
