@@ -6,8 +6,8 @@ using UnityEngine.UI;
 /// <summary>
 /// Deals the round's categories before the questions. A round the player has not started yet
 /// first takes the player's favourite category (a tap on its card); the server then fills the
-/// round, giving the favourite the extra card. The wheel lands on the category played first, the decks go onto
-/// the category cards and play opens the questions.
+/// round, giving the favourite the extra card. The wheel lands on the category played first, the
+/// decks go onto the category cards and play opens the questions.
 /// </summary>
 public class UIControllerCategories : UIController
 {
