@@ -58,7 +58,8 @@ public class UIManager : Singleton<UIManager>
 		UISIGNOUT,
 		UITOURNAMENTPAY,
 		UITROPHYVIEW,
-		UIADSVIDEOREWARD
+		UIADSVIDEOREWARD,
+		UICHEESECOMPLETE
 	}
 
 	public enum DIRECTION
@@ -158,6 +159,7 @@ public class UIManager : Singleton<UIManager>
 		view.StartCoroutine(view.begin());
 		StartCoroutine(getHeader(view.id).begin());
 		StartCoroutine(getSubHeader(view.id).begin());
+		offerCamembert();
 	}
 
 	/// When the view starts to leave.
@@ -289,6 +291,17 @@ public class UIManager : Singleton<UIManager>
 		if (view != null && view.gameObject.activeInHierarchy)
 		{
 			view.StartCoroutine(view.begin());
+		}
+		offerCamembert();
+	}
+
+	/// On the game list with no popup open, a full camembert is offered for its reward.
+	void offerCamembert()
+	{
+		User user = Singleton<UserManager>.Instance.currentUser;
+		if (currentContent == UIMENU.UIGAMELIST && currentPopup == UIPOPUP.NONE && user != null && user.currency.getCamembert() >= UserCurrencyManager.CAMEMBERT_FULL)
+		{
+			popupShow(UIPOPUP.UICHEESECOMPLETE);
 		}
 	}
 

@@ -85,9 +85,8 @@ public class UIPopupCheeseComplete : UIPopup {
         yield return new WaitForSeconds(0.5f);
 
         Singleton<AudioManager>.Instance.playAudio("43_Reward_Gold", 1, false);
-        // Adds the reward to the user's gold for display; for example 120 gold plus a 30 reward
-        // shows 150.
-        lblGold.label.text = (user.currency.getGold() + reward.getGold()).ToString();
+        // Shows the gold total from the server's user, which already includes the reward.
+        lblGold.label.text = user.currency.getGold().ToString();
         Tweening.ShortcutExtensions.DOScale(lblGold.transform, Vector3.one * 1.25f, 0.25f).SetLoops(2,Tweening.LoopType.Yoyo);
 
         yield return new WaitForSeconds(0.5f);

@@ -206,10 +206,12 @@ public class SocialJobsTests
 		signUp(play);
 		for (int i = 0; i < 6; i++)
 			win(play, me(), bob);
-		TaskAccountCamembertUse task = UserCurrencyManager.Instance.useCamembert();
-		play.until(() => task.request.reward != null);
-		UserCurrency currency = task.request.user.currency;
-		Assert.Equal("100 1 0 180", task.request.reward.getGold() + " " + task.request.reward.getTicket() + " " + currency.getCamembert() + " " + currency.getGold());
+		play.start();
+		play.until(() => play.popup == UIPOPUP.UICHEESECOMPLETE && Commands.openPopup().gameObject.activeSelf);
+		play.run("tap OnClickBtnOK");
+		play.until(() => play.popup == UIPOPUP.NONE);
+		UserCurrency currency = play.user.currency;
+		Assert.Equal("0 180 180", currency.getCamembert() + " " + currency.getGold() + " " + popup<UIPopupCheeseComplete>(UIPOPUP.UICHEESECOMPLETE).lblGold.label.text);
 
 		Error refused = null;
 		UserCurrencyManager.Instance.useCamembert().onTaskFailed += (sender, failure) => refused = failure;

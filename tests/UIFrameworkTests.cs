@@ -50,6 +50,7 @@ public class UIFrameworkTests
 	{
 		EngineHost.Reset();
 		ui = new GameObject("UIManager").AddComponent<UIManager>();
+		new GameObject("UserManager").AddComponent<UserManager>();
 		main = new GameObject("CanvasMainscreen").AddComponent<CanvasMainscreen>();
 		main.container.AddComponent<UIAutoResize>();
 		main.subHeader = add<UISubHeader>("subHeader", main);
