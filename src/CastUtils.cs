@@ -20,13 +20,16 @@ public static class CastUtils
 
 	/// <summary>
 	/// A list of strings is returned as it is; any other list is copied element by element through
-	/// getString; anything else gives an empty list.
+	/// getString; a string is read as a JSON list (a table row holds lists so); anything else gives an
+	/// empty list.
 	/// </summary>
 	public static List<string> getListString(object value)
 	{
 		List<string> list = value as List<string>;
 		if (list != null)
 			return list;
+		if (value is string)
+			value = MiniJSON.Json.Deserialize((string)value);
 
 		list = new List<string>();
 		if (value is IEnumerable && !(value is string))

@@ -50,7 +50,7 @@ public class DynamoItem {
 	public void update(DynamoItem item) {
 		foreach(DynamoAttribute attr in item.attributes) {
 			DynamoAttribute oldAttr = getAttribute(attr.name);
-			if(oldAttr == null)  {
+			if(oldAttr.name == string.Empty)  {
 				add(attr);
 				continue;
 			}

@@ -72,7 +72,7 @@ public class DynamoObject {
         this.data = _data;
         // The key is read back from the new data and then removed from it, so it lives only in
         // primaryAttribute and not in toData().
-        this.primaryAttribute.setValue(this.getId());
+        this.primaryAttribute.setValue(this.data.getAttribute(this.primaryAttribute.name).getValue());
         this.data.remove(this.primaryAttribute.name);
     }
 

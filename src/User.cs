@@ -67,13 +67,12 @@ public class User : DataObject {
 	}
 
 	/// <summary>
-	/// Builds a table handle that carries just the id and this user's device list object, which is
-	/// shared rather than copied.
+	/// Builds a table handle that carries just the id and a copy of this user's device list.
 	/// </summary>
 	public DynamoUser getDynamoTable() {
 		DynamoUser user = new DynamoUser();
 		user.primaryAttribute.setValue(getId());
-		user.devices = devices;
+		user.devices = new List<string>(devices);
 		return user;
 	}
 	/// <summary>
@@ -82,8 +81,6 @@ public class User : DataObject {
 	/// </summary>
 	public void addDevice(string endPointArn,Action<ErrorDynamo> callback) {
 		Debug.Log("Trying to add device : " + endPointArn);
-		// The handle shares the devices list, and its addDevice also appends on the table side.
-		// Avoid adding here twice when changing either side.
 		getDynamoTable().addDevice(endPointArn,(ErrorDynamo err)=>{
 			switch(err.name) {
 			case "none" : 

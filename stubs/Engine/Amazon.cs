@@ -56,13 +56,18 @@ namespace Amazon.DynamoDBv2
 	public class AmazonDynamoDBClient
 	{
 		/// <summary>Every table by name: its items, each a map of attribute name to value. Shared by all
-		/// clients, so the host or a test can put items in beforehand.</summary>
+		/// clients, so the host or a test can create the tables and put items in beforehand.</summary>
 		public static readonly Dictionary<string, List<Dictionary<string, AttributeValue>>> Tables = new Dictionary<string, List<Dictionary<string, AttributeValue>>>();
 
 		/// <summary>The item matching every key attribute (a copy); Item is empty when there is none.</summary>
 		public void GetItemAsync(string tableName, Dictionary<string, AttributeValue> key, AmazonServiceCallback<GetItemRequest, GetItemResponse> callback, AsyncOptions options = null)
 		{
 			GetItemRequest request = new GetItemRequest { TableName = tableName, Key = key };
+			if (!Tables.ContainsKey(tableName))
+			{
+				answer(callback, request, null, missing(tableName));
+				return;
+			}
 			Dictionary<string, AttributeValue> item = find(tableName, key);
 			answer(callback, request, new GetItemResponse { Item = item == null ? new Dictionary<string, AttributeValue>() : copy(item) }, null);
 		}
@@ -71,6 +76,11 @@ namespace Amazon.DynamoDBv2
 		/// missing; Attributes holds the whole new item when ReturnValues is ALL_NEW.</summary>
 		public void UpdateItemAsync(UpdateItemRequest request, AmazonServiceCallback<UpdateItemRequest, UpdateItemResponse> callback, AsyncOptions options = null)
 		{
+			if (!Tables.ContainsKey(request.TableName))
+			{
+				answer(callback, request, null, missing(request.TableName));
+				return;
+			}
 			Dictionary<string, AttributeValue> values = new Dictionary<string, AttributeValue>();
 			string expression = (request.UpdateExpression ?? "").Trim();
 			if (!expression.StartsWith("SET ", StringComparison.OrdinalIgnoreCase))
@@ -101,12 +111,15 @@ namespace Amazon.DynamoDBv2
 			answer(callback, request, new UpdateItemResponse { Attributes = attributes }, null);
 		}
 
+		/// <summary>A table nobody has put in Tables does not exist, and calls on it fail.</summary>
+		private static Exception missing(string tableName)
+		{
+			return new Exception("Requested resource not found: Table: " + tableName + " not found");
+		}
+
 		private static List<Dictionary<string, AttributeValue>> table(string name)
 		{
-			List<Dictionary<string, AttributeValue>> items;
-			if (!Tables.TryGetValue(name, out items))
-				Tables[name] = items = new List<Dictionary<string, AttributeValue>>();
-			return items;
+			return Tables[name];
 		}
 
 		private static Dictionary<string, AttributeValue> find(string tableName, Dictionary<string, AttributeValue> key)
