@@ -1,39 +1,10 @@
-using UnityEngine;
-using UnityEngine.UI;
-
 /// <summary>
-/// Shows the current user's gold and follows each user update while update is true.
+/// Shows the current user's gold.
 /// </summary>
-public class UILabelGold : MonoBehaviour
+public class UILabelGold : UILabelUser
 {
-	public Text label;
-
-	/// <summary>
-	/// When false the label keeps its text, so a popup can show the old value during a reward.
-	/// </summary>
-	[HideInInspector]
-	public bool update = true;
-
-	void Start()
+	protected override int value(User user)
 	{
-		Singleton<UserManager>.Instance.onUpdateUser += onUpdateUser;
-		onUpdateUser();
-	}
-
-	void OnDestroy()
-	{
-		try
-		{
-			Singleton<UserManager>.Instance.onUpdateUser -= onUpdateUser;
-		}
-		catch (System.NullReferenceException) { }
-	}
-
-	void onUpdateUser()
-	{
-		// No user before the first login.
-		User user = Singleton<UserManager>.Instance.currentUser;
-		if (update && user != null)
-			label.text = user.currency.getGold().ToString();
+		return user.currency.getGold();
 	}
 }

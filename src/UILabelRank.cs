@@ -1,39 +1,10 @@
-using UnityEngine;
-using UnityEngine.UI;
-
 /// <summary>
-/// Shows the current user's rank and follows each user update while update is true.
+/// Shows the current user's rank.
 /// </summary>
-public class UILabelRank : MonoBehaviour
+public class UILabelRank : UILabelUser
 {
-	public Text label;
-
-	/// <summary>
-	/// When false the label keeps its text, so a popup can show the old value during a reward.
-	/// </summary>
-	[HideInInspector]
-	public bool update = true;
-
-	void Start()
+	protected override int value(User user)
 	{
-		Singleton<UserManager>.Instance.onUpdateUser += onUpdateUser;
-		onUpdateUser();
-	}
-
-	void OnDestroy()
-	{
-		try
-		{
-			Singleton<UserManager>.Instance.onUpdateUser -= onUpdateUser;
-		}
-		catch (System.NullReferenceException) { }
-	}
-
-	void onUpdateUser()
-	{
-		// No user before the first login.
-		User user = Singleton<UserManager>.Instance.currentUser;
-		if (update && user != null)
-			label.text = user.profile.getRank().ToString();
+		return user.profile.getRank();
 	}
 }

@@ -103,7 +103,7 @@ namespace Amazon.DynamoDBv2
 			if (item == null)
 			{
 				item = copy(request.Key);
-				table(request.TableName).Add(item);
+				Tables[request.TableName].Add(item);
 			}
 			foreach (KeyValuePair<string, AttributeValue> pair in values)
 				item[pair.Key] = pair.Value.copy();
@@ -117,14 +117,9 @@ namespace Amazon.DynamoDBv2
 			return new Exception("Requested resource not found: Table: " + tableName + " not found");
 		}
 
-		private static List<Dictionary<string, AttributeValue>> table(string name)
-		{
-			return Tables[name];
-		}
-
 		private static Dictionary<string, AttributeValue> find(string tableName, Dictionary<string, AttributeValue> key)
 		{
-			return table(tableName).FirstOrDefault(item => key.All(k => item.ContainsKey(k.Key) && item[k.Key].sameAs(k.Value)));
+			return Tables[tableName].FirstOrDefault(item => key.All(k => item.ContainsKey(k.Key) && item[k.Key].sameAs(k.Value)));
 		}
 
 		private static Dictionary<string, AttributeValue> copy(Dictionary<string, AttributeValue> item)
