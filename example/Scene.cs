@@ -169,8 +169,6 @@ public static class Scene
 		viewRowTournament.dotsRight.AddRange(Children<Image>(viewRowTournament.transform, Names("Life", 3)));
 		UIPopupEndRowTournament endRowTournament = Singleton<CanvasPopup>.Instance.popups.GetComponentInChildren<UIPopupEndRowTournament>(true);
 		endRowTournament.dotsRight.AddRange(Children<Image>(endRowTournament.transform, Names("Life", 3)));
-		// The sub-header's side arrows, which step through the main menu's screens.
-		Children<UIButtonNav>(mainscreen.subHeader.transform, "btnNavLeft", "btnNavRight");
 		foreach (UICamembert camembert in Everything().OfType<UICamembert>())
 			camembert.slices.AddRange(Children<RectTransform>(camembert.transform, Names("Slice", 6)).Select(slice => slice.gameObject));
 	}

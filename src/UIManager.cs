@@ -109,14 +109,16 @@ public class UIManager : Singleton<UIManager>
 	}
 
 	/// <summary>
-	/// Closes any popup and shows the game list, or the connect screen when nobody is logged in.
-	/// The game list asks the server for the games again when it opens.
+	/// Closes any popup and shows the game list, the nickname step for a user without one, or the
+	/// connect screen when nobody is logged in. The game list asks the server for the games again
+	/// when it opens.
 	/// </summary>
 	public void goToHome()
 	{
 		Singleton<QuizEngineManager>.Instance.needDispatchRefresh = true;
 		popupClose();
-		goTo(Singleton<UserManager>.Instance.currentUser != null ? UIMENU.UIGAMELIST : UIMENU.UICONNECTSCREEN);
+		User user = Singleton<UserManager>.Instance.currentUser;
+		goTo(user == null ? UIMENU.UICONNECTSCREEN : user.getNickname() == string.Empty ? UIMENU.UICONNECTPSEUDO : UIMENU.UIGAMELIST);
 	}
 
 	/// A menu is focused when it is the current one and no popup covers it.

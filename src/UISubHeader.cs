@@ -22,6 +22,12 @@ public class UISubHeader : Singleton<UISubHeader>
     public GameObject BgBanner2;
 
     /// <summary>
+    /// The side arrows, which step through the main menu's screens.
+    /// </summary>
+    public UIButtonNav btnNavLeft;
+    public UIButtonNav btnNavRight;
+
+    /// <summary>
     /// Starts as None, so the first call hides both banners before showing one.
     /// </summary>
     private BgBannerStatus CurBgBanner;
@@ -200,21 +206,21 @@ public class UISubHeader : Singleton<UISubHeader>
 
     public void showLeft()
     {
-
+        btnNavLeft.gameObject.SetActive(true);
     }
     public void hideLeft()
     {
-
+        btnNavLeft.gameObject.SetActive(false);
     }
 
     public void showRight()
     {
-
+        btnNavRight.gameObject.SetActive(true);
     }
 
     public void hideRight()
     {
-
+        btnNavRight.gameObject.SetActive(false);
     }
 
     /// <summary>

@@ -78,13 +78,9 @@ public class UIViewFriendsList : UIView
         
         txtNoFriends.gameObject.SetActive(false);
 
-        // Runs against the previous currentFriendList and children; it is called again after the
-        // rebuild.
-        UpdateDefyButtons();
-
         int numberOfChildren = FriendContainer.transform.childCount;
         // Destroy is deferred to the end of the frame, so childCount and GetChild stay valid in
-        // this loop, but the old children still exist while new slots are added.
+        // this loop; the old children stay ahead of the new slots until then.
         for (int i = 0; i < numberOfChildren; i++)
             Destroy(FriendContainer.transform.GetChild(i).gameObject);
 
@@ -142,20 +138,17 @@ public class UIViewFriendsList : UIView
 
     private void UpdateDefyButtons()
     {
-        // Returns early on the first display, because currentFriendList is still empty then.
-        if (currentFriendList.Count == 0)
-            return;
-
         int numberOfFriends = getController().getFriends().Count;
+        int firstSlot = FriendContainer.transform.childCount - numberOfFriends;
 
         for (int i = 0; i < numberOfFriends; i++)
         {
-            // Maps the friend at index i to child i, so it relies on the children matching the
-            // friend order. Challenge is hidden when a match with that friend already exists.
+            // The new slots are the last children, in friend order. Challenge is hidden when a
+            // match with that friend already exists.
             if (Singleton<UserManager>.Instance.currentUser.hasMatchWithUserID(getController().getFriends()[i].getId()))
-                FriendContainer.transform.GetChild(i).FindChild("BtnChallenge").gameObject.SetActive(false);
+                FriendContainer.transform.GetChild(firstSlot + i).FindChild("BtnChallenge").gameObject.SetActive(false);
             else
-                FriendContainer.transform.GetChild(i).FindChild("BtnChallenge").gameObject.SetActive(true);
+                FriendContainer.transform.GetChild(firstSlot + i).FindChild("BtnChallenge").gameObject.SetActive(true);
         }
     }
 

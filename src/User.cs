@@ -76,8 +76,8 @@ public class User : DataObject {
 		return user;
 	}
 	/// <summary>
-	/// The local list only changes when the table reports "none". The callback still receives every
-	/// outcome, including errors.
+	/// The local list only changes when the table reports "none", and holds each id once. The callback
+	/// still receives every outcome, including errors.
 	/// </summary>
 	public void addDevice(string endPointArn,Action<ErrorDynamo> callback) {
 		Debug.Log("Trying to add device : " + endPointArn);
@@ -85,7 +85,8 @@ public class User : DataObject {
 			switch(err.name) {
 			case "none" : 
 				Debug.Log("Add device : " + endPointArn);
-				devices.Add(endPointArn);
+				if(!devices.Contains(endPointArn))
+					devices.Add(endPointArn);
 				break;
 			}
 			if(callback!=null) callback(err);

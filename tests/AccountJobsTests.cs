@@ -85,7 +85,11 @@ public class AccountJobsTests
 	{
 		using (Play play = new Play())
 		{
-			play.signUp("cy@example.com", "secret1", "Cy");
+			play.signUp("cy@example.com", "secret1", null);
+			play.start();
+			Assert.True(play.at(UIManager.UIMENU.UICONNECTPSEUDO));
+			play.run("type pickInputPseudo Cy", "tap OnClickBtnPseudo");
+			play.until(() => play.at(UIManager.UIMENU.UIGAMELIST));
 			play.start();
 			Assert.True(play.at(UIManager.UIMENU.UIGAMELIST));
 			Assert.Equal("Cy", play.user.getNickname());
@@ -158,6 +162,7 @@ public class AccountJobsTests
 	{
 		using (Play play = new Play())
 		{
+			Assert.False(Commands.tap("OnClickNavRight"));
 			play.signUp("gus@example.com", "secret1", "Gus");
 			play.run("tap OnClickBtnMainMenu");
 			Assert.True(menuShown);

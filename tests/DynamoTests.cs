@@ -41,6 +41,7 @@ public class DynamoTests
 		User user = DataObject.create<User>(new Dictionary<string, object> { { "id", "u1" } });
 
 		Assert.Equal("none", wait(done => user.addDevice("arn:1", done)));
+		Assert.Equal("none", wait(done => user.addDevice("arn:1", done)));
 		Assert.Equal(new[] { "arn:1" }, user.devices);
 		Assert.Equal("[\"arn:1\"]", tables[GeneralConfig.DYNAMO_TABLE_QE_USER][0]["devices"].S);
 

@@ -29,7 +29,7 @@ public class Play : IDisposable
 		// A round's state is static: it starts over as in a new process.
 		UIControllerQuestions.currentState = UIControllerQuestions.STATE.START;
 		Scene.Build();
-		until(() => at(UIManager.UIMENU.UICONNECTSCREEN) || at(UIManager.UIMENU.UIGAMELIST));
+		until(() => at(UIManager.UIMENU.UICONNECTSCREEN) || at(UIManager.UIMENU.UICONNECTPSEUDO) || at(UIManager.UIMENU.UIGAMELIST));
 	}
 
 	public UIManager.UIMENU menu { get { return Singleton<UIManager>.Instance.currentContent; } }
@@ -77,7 +77,7 @@ public class Play : IDisposable
 		Assert.True(EngineHost.RunUntil(done, seconds), "timed out on " + Singleton<UIManager>.Instance.currentContent + "\n" + Commands.screen());
 	}
 
-	/// <summary>Signs a new player up through the connect screens and picks the nickname.</summary>
+	/// <summary>Signs a new player up through the connect screens and picks the nickname, unless it is null.</summary>
 	public void signUp(string email, string password, string nickname)
 	{
 		if (menu != UIManager.UIMENU.UICONNECTSCREEN)
@@ -86,6 +86,8 @@ public class Play : IDisposable
 		until(() => at(UIManager.UIMENU.UICONNECTSIGNUP));
 		run("type createInputEmail " + email, "type createInputPassword " + password, "tap OnClickBtnSignup");
 		until(() => at(UIManager.UIMENU.UICONNECTPSEUDO));
+		if (nickname == null)
+			return;
 		run("type pickInputPseudo " + nickname, "tap OnClickBtnPseudo");
 		until(() => at(UIManager.UIMENU.UIGAMELIST));
 	}

@@ -120,6 +120,26 @@ public class SocialJobsTests
 	}
 
 	[Fact]
+	public void FriendsListShownAgainHoldsANewFriendAndHidesChallengeWhereAMatchIsOpen()
+	{
+		using Play play = new Play();
+		Fields bob = play.player("bob@x.io", "Bob"), cid = play.player("cid@x.io", "Cid");
+		signUp(play);
+		play.call("account/friend/add", me(), "user_id", id(play, bob));
+		play.run("tap OnClickBtnFriends");
+		Transform list = view<UIViewFriendsList>().FriendContainer;
+		play.until(() => list.childCount == 1);
+
+		play.call("account/friend/add", me(), "user_id", id(play, cid));
+		play.call("game/new", me(), "opponent_id", id(play, cid));
+		play.run("tap UIMainMenu.OnClickBtnBack", "tap OnClickBtnRefresh");
+		play.until(() => play.at(UIMENU.UIGAMELIST) && UserManager.Instance.currentGames.Count == 1);
+		play.run("tap OnClickBtnFriends");
+		play.until(() => list.childCount == 2);
+		Assert.Equal("Bob True Cid False", string.Join(" ", Enumerable.Range(0, 2).Select(i => text(list.GetChild(i), "Name") + " " + list.GetChild(i).Find("BtnChallenge").gameObject.activeSelf)));
+	}
+
+	[Fact]
 	public void TrophiesShowTheAchievementsAndAnUnlockedOne()
 	{
 		using Play play = new Play();
