@@ -89,11 +89,10 @@ public class AchievementLibrary : Singleton<AchievementLibrary>
 	{
 		print("++++++++++++++++++++++++++ check achievements");
 
-		// Replays every saved unlock; addUnlocked returns false for ids already stored, so these
-		// calls neither reach the engine nor save again.
+		// Replays every saved unlock on the engine, without saving again.
 		foreach(string achievementID in unlockedAchievements.getUnlockedAchievements())
 		{
-			unlock(AchievementConfig.getAchievement(achievementID));
+			engine.unlock(AchievementConfig.getAchievement(achievementID));
 		}
 	}
 	
@@ -125,12 +124,12 @@ public class AchievementLibrary : Singleton<AchievementLibrary>
 	}
 
 	/// <summary>
-	/// Deletes the saved key but leaves the in-memory list, so unlock keeps refusing ids already
-	/// held until init runs again.
+	/// Deletes the saved key and empties the in-memory list, so every id can be unlocked again.
 	/// </summary>
 	public void resetAll()
 	{
 		engine.reset();
+		unlockedAchievements = new AchievementUnlocked();
 		PlayerPrefs.DeleteKey(GeneralConfig.getPlayerPrefsKey(playerPrefsUnlockedAchievements));
 		PlayerPrefs.Save();
 	}

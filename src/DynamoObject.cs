@@ -90,7 +90,7 @@ public class DynamoObject {
     }
 
     public bool exist() {
-        if(primaryAttribute.getValueS() != string.Empty)
+        if(!string.IsNullOrEmpty(primaryAttribute.getValueS()))
             return true;
         return false;
     }

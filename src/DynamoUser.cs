@@ -23,6 +23,8 @@ public class DynamoUser : DynamoObject {
 		}
 		devices.Add(endPointArn);
 		updateDevice((ErrorDynamo err)=>{
+			// A failed write takes the id back out, so a retry writes it again.
+			if(err.name!="none") devices.Remove(endPointArn);
 			if(callback!=null) callback(err);
 		});
 	}
@@ -35,6 +37,8 @@ public class DynamoUser : DynamoObject {
 		}
 		devices.Remove(endPointArn);
 		updateDevice((ErrorDynamo err)=>{
+			// A failed write puts the id back, so a retry removes it again.
+			if(err.name!="none") devices.Add(endPointArn);
 			if(callback!=null) callback(err);
 		});
 	}

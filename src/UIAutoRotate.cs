@@ -14,8 +14,8 @@ public class UIAutoRotate : MonoBehaviour
 
     public void Update()
     {
-        // Rounds to whole degrees every frame and always zeroes x and y tilt.
-        float r = Mathf.Round(this.rectTransform.localEulerAngles.z + (this.rotationSpeed * Time.deltaTime));
+        // Always zeroes x and y tilt.
+        float r = this.rectTransform.localEulerAngles.z + (this.rotationSpeed * Time.deltaTime);
         this.rectTransform.localEulerAngles = new Vector3(0f, 0f, r);
     }
 }

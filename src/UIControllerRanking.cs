@@ -21,7 +21,8 @@ public class UIControllerRanking : UIController {
 	}
 
 	private void refreshData(){
-		rankings.Clear ();
+		// Each load fills a list of its own; a reply that comes after another load began is dropped.
+		List<LeaderboardRanking> loading = rankings = new List<LeaderboardRanking> ();
 		// A player ranked within the visible rows gets a plain top list. Otherwise the top 3 are
 		// shown, then an empty separator row, then the player's neighbouring range.
 		if (getRanking () <= getNbRows ()) {
@@ -30,6 +31,7 @@ public class UIControllerRanking : UIController {
 				new ServerInfoBehaviourOk()
 			});
 			taskTop.onTaskSucceeded += (Task sender) => {
+				if (loading != rankings) return;
 				// Missing entries are padded with empty rankings, so the list always has one entry
 				// per visible row.
 				for (int i = 0; i < getNbRows (); i++) {
@@ -49,6 +51,7 @@ public class UIControllerRanking : UIController {
 				new ServerInfoBehaviourOk()
 			});
 			taskTop.onTaskSucceeded += (Task sender) => {
+				if (loading != rankings) return;
 				for (int i = 0; i < 3; i++) {
 					if (taskTop.request.rankings.Count <= i) {
 						rankings.Add (DataObject.create<LeaderboardRanking>(new Dictionary<string, object>()));
@@ -64,6 +67,7 @@ public class UIControllerRanking : UIController {
 					new ServerInfoBehaviourOk()
 				});
 				taskRange.onTaskSucceeded += (Task senderRange) => {
+					if (loading != rankings) return;
 					// Three range rows are taken, with empty padding when fewer are returned.
 					for (int i = 0; i < 3; i++) {
 						if (taskRange.request.rankings.Count <= i) {

@@ -142,8 +142,8 @@ public class UIPopupEndGameTournament : UIPopup
 
 		yield return new WaitForSeconds(0.5f);
 		
-		// The gold label reads the current user's gold before that user is replaced below.
-		lblGold.label.text = Singleton<UserManager>.Instance.currentUser.currency.getGold().ToString();
+		// The gold label reads the server's user when the request returned one, which replaces the current user below.
+		lblGold.label.text = (userTask != null ? userTask : Singleton<UserManager>.Instance.currentUser).currency.getGold().ToString();
 		lblGold.transform.DOScale(Vector3.one * 1.25f, 0.15f).SetLoops(2, LoopType.Yoyo);
 		
 		yield return new WaitForSeconds(0.5f);

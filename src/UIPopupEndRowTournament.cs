@@ -101,11 +101,12 @@ public class UIPopupEndRowTournament : UIPopup
             isFinished = true;
             txtPlayerLeft.gameObject.SetActive(true);
             int scoreOpp = gameRound.getOpponentScore();
+            trEndscore = rowTournamentRound.leftScore.transform;
 
             for (int i = 0; i <= scoreOpp; i++)
             {
                 rowTournamentRound.leftScore.setScore(i, UIScore.STATE.DEFAULT);
-                // This pulses trEndscore, the right score, even while the left score is counting.
+                // trEndscore is now the left score, the one counting.
                 trEndscore.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
                 DOTween.To(() => { return trEndscore.localScale; }, x => { trEndscore.localScale = x; }, Vector3.one, 0.25f).SetEase(Ease.OutBack);
                 yield return new WaitForSeconds(0.2f);

@@ -45,7 +45,7 @@ public class UIPopupRedeemQuestion : UIPopup
 
         task.onTaskFailed += (Task sender, Error error) =>
         {
-            
+            Singleton<CanvasManager>.Instance.canvasServerInfo.showError(error, new System.Collections.Generic.List<ServerInfoBehaviour> { new ServerInfoBehaviourOk() });
         };
 
     }

@@ -35,9 +35,8 @@ public class UIViewConnectLogin : UIView
 
     void Update()
     {
-        // Return submits as a click would; the button is disabled afterwards but the key is not
-        // checked against that.
-        if(Input.GetKeyDown(KeyCode.Return))
+        // Return submits as a click would, while the button takes input.
+        if(Input.GetKeyDown(KeyCode.Return) && btnLogin.button.interactable)
         {
             OnClickBtnLogin();
         }

@@ -31,8 +31,8 @@ public class UIViewConnectPseudo : UIView
 	
     void Update() 
 	{
-        // Return submits the nickname the same way as the button.
-        if (Input.GetKeyDown(KeyCode.Return))
+        // Return submits the nickname the same way as the button, while the button takes input.
+        if (Input.GetKeyDown(KeyCode.Return) && btnPick.button.interactable)
         {
             OnClickBtnPseudo();
         }

@@ -34,8 +34,8 @@ public class UIViewConnectSignup : UIView
 
     void Update ()
     {
-        // Return submits the form the same way as the button.
-        if (Input.GetKeyDown(KeyCode.Return))
+        // Return submits the form the same way as the button, while the button takes input.
+        if (Input.GetKeyDown(KeyCode.Return) && btnSignup.button.interactable)
         {
             OnClickBtnSignup();
         }

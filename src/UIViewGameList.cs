@@ -177,7 +177,7 @@ public class UIViewGameList : UIView
 	/** LISTENERS */
 	public void OnClickBtnNewGame()
 	{
-		UIManager.Instance.goTo(UIManager.UIMENU.UIGAMEMODMP, UIManager.DIRECTION.RIGHT);
+		UIManager.Instance.goTo(UIManager.UIMENU.UIGAMEMOD, UIManager.DIRECTION.RIGHT);
 	}
 	
 	public void OnClickBtnWatchVideo()

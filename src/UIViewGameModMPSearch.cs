@@ -44,8 +44,8 @@ public class UIViewGameModMPSearch : UIView
 	
 	private void Update()
 	{
-		// Return runs the same search as the button.
-		if (Input.GetKeyDown(KeyCode.Return))
+		// Return runs the same search as the button, while the button takes input.
+		if (Input.GetKeyDown(KeyCode.Return) && btnSearch.button.interactable)
 		{
 			OnClickBtnSearch();
 		}

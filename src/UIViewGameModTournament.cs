@@ -16,12 +16,13 @@ public class UIViewGameModTournament : UIView
 
 	/// <summary>
 	/// Restores the button and a fully opaque ticket after an earlier entry faded it out. FX turns
-	/// once every 9 s, looping forever.
+	/// once every 9 s, looping forever; the turn from an earlier refresh is stopped first.
 	/// </summary>
 	public override void refresh()
 	{
 		btnEnter.setActive(true);
 		ticket.color = Color.white;
+		FX.transform.DOKill();
 		FX.transform.DORotate(new Vector3(0,0,360), 9, RotateMode.LocalAxisAdd).SetLoops(-1, LoopType.Restart).SetEase(Ease.Linear);
 	}
 

@@ -25,7 +25,8 @@ public class UIViewRankingSlot : MonoBehaviour
         if (UserManager.Instance.currentUser.getId() == ranking.user.getId())
         {
             // The highlight tween loops forever until DOKill stops it. That happens when the slot
-            // is reused for another user.
+            // is shown again.
+            BG.DOKill(false);
             BG.DOColor(new Color(0.52f, 0.57f, 0.5f, 1f), 1f).SetLoops(-1, LoopType.Yoyo);
         }
         else

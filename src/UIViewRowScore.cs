@@ -309,9 +309,9 @@ public class UIViewRowScore : UIView
         var _goBtnPlay = (this.getController().btnPlay as UIButton).gameObject;
 		_goBtnPlay.SetActive(false);
 
-		// Signed gap between the target round and the swipe state. The loop below runs one
-		// untweened step per unit of that gap so the jump is instant.
-		float distanceSwipeIndexRoundIndex = this.getRoundPositionIndex(rowRound) - this.swipeIndex;
+		// Signed gap between the target round and the focused one (position index -swipeIndex). The
+		// loop below runs one untweened step per unit of that gap so the jump is instant.
+		float distanceSwipeIndexRoundIndex = this.getRoundPositionIndex(rowRound) + this.swipeIndex;
 		SWIPE_DIRECTION direction = (distanceSwipeIndexRoundIndex < 0f) ? SWIPE_DIRECTION.LEFT : SWIPE_DIRECTION.RIGHT;
 
 		// The bound is re-evaluated each pass, but distanceSwipeIndexRoundIndex is not changed in

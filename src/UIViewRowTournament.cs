@@ -267,9 +267,9 @@ public class UIViewRowTournament : UIView {
     GameObject goBtnPlay = this.getController().btnPlay.gameObject;
     goBtnPlay.SetActive(false);
 
-    // The sign of the distance picks the direction, and its absolute value sets how many
-    // single-step swipes to make.
-    float distanceSwipeIndexRoundIndex = this.getRoundPositionIndex(rowRound) - this.swipeIndex;
+    // The sign of the distance from the focused slot (-swipeIndex) picks the direction, and its
+    // absolute value sets how many single-step swipes to make.
+    float distanceSwipeIndexRoundIndex = this.getRoundPositionIndex(rowRound) + this.swipeIndex;
     UIViewRowTournament.SWIPE_DIRECTION direction = (distanceSwipeIndexRoundIndex < 0f ? UIViewRowTournament.SWIPE_DIRECTION.LEFT : UIViewRowTournament.SWIPE_DIRECTION.RIGHT);
     for (int i = 0; i < Mathf.Abs(distanceSwipeIndexRoundIndex); i++) {
       this.swipeRounds(direction, false);

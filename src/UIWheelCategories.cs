@@ -184,6 +184,7 @@ public class UIWheelCategories : MonoBehaviour
         category3.unselect();
 
         isScrolling = true;
+        isActive = true;
 
         // Speeds the wheel back up, then arms selection after 1.5 s so at least a few cards go by
         // first.

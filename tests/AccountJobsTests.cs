@@ -44,7 +44,19 @@ public class AccountJobsTests
 	{
 		using (Play play = new Play())
 		{
-			play.signUp("ann@example.com", "secret1", "Ann");
+			// Return pressed again before the reply sends no second account request.
+			play.run("tap OnClickBtnSignup", "type createInputEmail ann@example.com", "type createInputPassword secret1");
+			for (int i = 0; i < 2; i++)
+			{
+				Commands.Run("key Return");
+				play.frames(1);
+			}
+			play.until(() => play.at(UIManager.UIMENU.UICONNECTPSEUDO));
+			System.Threading.Thread.Sleep(300);
+			play.frames(10);
+			Assert.Null(play.serverInfo);
+			play.run("type pickInputPseudo Ann", "tap OnClickBtnPseudo");
+			play.until(() => play.at(UIManager.UIMENU.UIGAMELIST));
 			Assert.Equal("Ann", play.user.getNickname());
 			Assert.Equal("ann@example.com", play.user.getEmail());
 		}

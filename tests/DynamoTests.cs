@@ -52,6 +52,13 @@ public class DynamoTests
 		tables.Clear();
 		Assert.Equal("DYNAMO_ERROR", wait(done => user.addDevice("arn:2", done)));
 		Assert.Empty(user.devices);
+
+		// The same handle tried again once the table answers writes the id.
+		DynamoUser handle = user.getDynamoTable();
+		Assert.Equal("DYNAMO_ERROR", wait(done => handle.addDevice("arn:2", done)));
+		tables[GeneralConfig.DYNAMO_TABLE_QE_USER] = new List<Row> { row("id", "u1") };
+		Assert.Equal("none", wait(done => handle.addDevice("arn:2", done)));
+		Assert.Equal("[\"arn:2\"]", tables[GeneralConfig.DYNAMO_TABLE_QE_USER][0]["devices"].S);
 	}
 
 	[Fact]

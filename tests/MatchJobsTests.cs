@@ -67,6 +67,8 @@ public class MatchJobsTests : IDisposable
 	{
 		go(M.UIGAMELIST);
 		play.run("tap OnClickBtnNewGame");
+		go(M.UIGAMEMOD);
+		play.run("tap OnClickBtnQuickGame");
 		go(M.UIGAMEMODMP);
 		play.run("tap " + how);
 	}

@@ -78,6 +78,15 @@ public class SocialJobsTests
 			Assert.Equal("#11 P11 #12 Ann", string.Join(" ", slots.Skip(4).Take(2).Select(slot => slot.txtRank.text + " " + slot.txtNickname.text)));
 			Assert.False(slots[6].gameObject.activeSelf);
 		}
+
+		// Back to the global list and again to the weekly one before either comes in: only the last is kept.
+		UIControllerRanking ranking = (UIControllerRanking)ui.getController(UIMENU.UIRANKING);
+		Commands.tap("OnClickBtnWorld");
+		Commands.tap("OnClickBtnLocal");
+		play.until(() => ranking.rankings.Count == 7 && slots[5].gameObject.activeSelf);
+		System.Threading.Thread.Sleep(300);
+		play.frames(10);
+		Assert.Equal(7, ranking.rankings.Count);
 	}
 
 	[Fact]
@@ -86,7 +95,7 @@ public class SocialJobsTests
 		using Play play = new Play();
 		Fields bob = play.player("bob@x.io", "Bob"), cid = play.player("cid@x.io", "Cid");
 		signUp(play);
-		play.run("tap OnClickBtnNewGame", "tap OnClickBtnSearch", "type searchInput bob", "tap OnClickBtnSearch");
+		play.run("tap OnClickBtnNewGame", "tap OnClickBtnQuickGame", "tap OnClickBtnSearch", "type searchInput bob", "tap OnClickBtnSearch");
 		play.until(() => view<UIViewGameModMPSearch>().btnFound.gameObject.activeSelf);
 		play.run("tap OnClickBtnAddFriend", "tap OnClickBtnAccept");
 		play.until(() => play.at(UIMENU.UICATEGORIES) && UserFriendManager.Instance.friends.Count == 1);
@@ -163,6 +172,23 @@ public class SocialJobsTests
 		ui.dispatchAppIsReady();
 		Assert.Equal(6, controller.cases.Count);
 		Assert.Equal(-162f, controller.cases[0].transform.localPosition.y);
+
+		// The saved unlock reaches the platform's engine again; a reset forgets it, so a new unlock saves only itself.
+		AchievementLibrary library = AchievementLibrary.Instance;
+		Recorder engine = new Recorder();
+		library.engine = engine;
+		library.checkAchievements();
+		Assert.Equal(new[] { "FRIEND_1" }, engine.ids);
+		library.resetAll();
+		library.unlock(AchievementConfig.getAchievement("DEFY_1"));
+		library.init();
+		Assert.Equal(new[] { "DEFY_1" }, library.unlockedAchievements.getUnlockedAchievements());
+	}
+
+	class Recorder : AchievementEngine
+	{
+		public List<string> ids = new List<string>();
+		public override void unlock(AchievementObject achievement) => ids.Add(achievement.id);
 	}
 
 	[Fact]

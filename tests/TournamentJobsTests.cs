@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using MiniJSON;
 using UnityEngine;
+using DG.Tweening;
 using Xunit;
 
 [Collection("Engine")]
@@ -10,12 +11,10 @@ public class TournamentJobsTests
 	/// <summary>Lets tweens an earlier test left running end on an empty scene first.</summary>
 	static TournamentManager tournament { get { return Singleton<TournamentManager>.Instance; } }
 
-	/// <summary>Game list → new game → back to the game modes → tournament → start.</summary>
+	/// <summary>Game list → new game (the game modes) → tournament → start.</summary>
 	static void enter(Play play)
 	{
 		play.run("tap OnClickBtnNewGame");
-		play.until(() => play.at(UIManager.UIMENU.UIGAMEMODMP));
-		play.run("tap OnClickBtnBack");
 		play.until(() => play.at(UIManager.UIMENU.UIGAMEMOD));
 		play.run("tap OnClickBtnTournament");
 		play.until(() => play.at(UIManager.UIMENU.UIGAMEMODTOURNAMENT));
@@ -94,6 +93,16 @@ public class TournamentJobsTests
 			enter(play);
 			Assert.Equal(UIManager.UIPOPUP.UITOURNAMENTPAY, play.popup);
 			Assert.False(play.user.tournaments.inTournament());
+
+			// Shown again, the screen still turns its light by one tween.
+			play.until(() => Singleton<UIManager>.Instance.getPopup(UIManager.UIPOPUP.UITOURNAMENTPAY).gameObject.activeInHierarchy);
+			play.run("tap OnClickBtnOK");
+			play.until(() => play.popup == UIManager.UIPOPUP.NONE);
+			play.run("tap OnClickBtnBack");
+			play.until(() => play.at(UIManager.UIMENU.UIGAMEMOD));
+			play.run("tap OnClickBtnTournament");
+			play.until(() => play.at(UIManager.UIMENU.UIGAMEMODTOURNAMENT));
+			Assert.Equal(1, (Singleton<UIManager>.Instance.getView(UIManager.UIMENU.UIGAMEMODTOURNAMENT) as UIViewGameModTournament).FX.transform.DOKill());
 		}
 	}
 
