@@ -45,8 +45,10 @@ public class UIPopupRedeemQuestion : UIPopup
 
         task.onTaskFailed += (Task sender, Error error) =>
         {
-            Singleton<CanvasManager>.Instance.canvasServerInfo.showError(error, new System.Collections.Generic.List<ServerInfoBehaviour> { new ServerInfoBehaviourOk() });
+            
         };
+
+        Singleton<CanvasManager>.Instance.canvasServerInfo.setTaskEvent(task, new System.Collections.Generic.List<ServerInfoBehaviour> { new ServerInfoBehaviourOk() });
 
     }
 }
