@@ -15,7 +15,7 @@ public class UIBox : MonoBehaviour
 
     private float panelHeight;
 
-    private int partIndex = 0;
+    private int pollCount = 0;
 
     #endregion
 
@@ -78,12 +78,12 @@ public class UIBox : MonoBehaviour
     }
 
     /// <summary>
-    /// Polls every 0.25 s until the online services are ready, then opens once; partIndex counts
+    /// Polls every 0.25 s until the online services are ready, then opens once; pollCount counts
     /// the polls.
     /// </summary>
     private void wait()
     {
-        partIndex++;
+        pollCount++;
 
         if (Singleton<CanvasManager>.Instance.isAPIsReady)
         {
