@@ -47,10 +47,10 @@ public class UICategory : MonoBehaviour {
     }
 
     public void unselect() {
-        float startX = 170;
+        float offsetX = 170;
         // Pushes the card 170 units further out on its own side, so a card at -100 moves to -270
         // and one at 50 to 220.
-        float destX = this.transform.localPosition.x < 0 ? this.transform.localPosition.x-startX : this.transform.localPosition.x+startX;
+        float destX = this.transform.localPosition.x < 0 ? this.transform.localPosition.x-offsetX : this.transform.localPosition.x+offsetX;
         this.transform.DOLocalMoveX(destX, 0.2f).SetDelay(0.2f);
     }
 
