@@ -172,7 +172,7 @@ public class UIControllerQuestions : UIController {
 	}
 
 	public UICard createCard(GameObject prefab){
-		GameObject cardObject = (GameObject)GameObject.Instantiate (prefab);
+		GameObject cardObject = GameObject.Instantiate (prefab);
 		cardObject.transform.SetParent (this.getHeader().cards.transform);
 		cardObject.transform.localPosition = Vector3.zero;
 		cardObject.transform.localScale = Vector3.one;
