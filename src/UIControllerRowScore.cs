@@ -91,7 +91,7 @@ public class UIControllerRowScore : UIController {
         yield return new WaitForSeconds(0.25f);
         for (int i=GameManager.Instance.currentGame.rounds.Count-1; i>=0; i--) {
             GameRound round = GameManager.Instance.currentGame.rounds[i];
-            GameObject go = GameObject.Instantiate(prefabRound) as GameObject;
+            GameObject go = GameObject.Instantiate(prefabRound);
             UIRowScoreRound item = go.GetComponent<UIRowScoreRound>();
             item.refresh(round);
             // The play button belongs only to the row of the latest round, which is the first one
