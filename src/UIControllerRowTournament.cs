@@ -97,7 +97,7 @@ public class UIControllerRowTournament : UIController {
     /// row.
     /// </summary>
     private void addRound(TournamentGameUser round, bool isFinished, bool addPlayBtn) {
-        GameObject go = GameObject.Instantiate(prefabRound) as GameObject;
+        GameObject go = GameObject.Instantiate(prefabRound);
         UIRowTournamentRound item = go.GetComponent<UIRowTournamentRound>();
         item.refresh(round, isFinished);
         if (addPlayBtn) {
