@@ -83,8 +83,7 @@ public class UIControllerRowTournament : UIController {
             addRound(round, true, false);
             yield return new WaitForSeconds(0.1f);
         }
-        TournamentGameUser _round = TournamentManager.Instance.getCurrentGame();
-        addRound(_round, false, true);
+        addRound(TournamentManager.Instance.getCurrentGame(), false, true);
         yield return new WaitForSeconds(0.1f);
         // Runs after the current-game row exists, so focusing can find it.
         getView().refreshBtnPlay();
