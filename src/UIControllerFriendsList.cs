@@ -58,7 +58,7 @@ public class UIControllerFriendsList : UIController
 	}
 
 	/// <summary>
-	/// The Facebook sign-in stand-in serves no pictures, so the slot keeps its default picture.
+	/// Loads no picture, so the slot keeps its default picture.
 	/// </summary>
 	public IEnumerator getFBPicture(string facebookId, Image picture)
 	{
