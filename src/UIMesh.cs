@@ -13,12 +13,12 @@ public class UIMesh : MonoBehaviour
 	
     public void Update ()
     {
-        Vector3[] c = new Vector3[4];
-        this.rectTransform.GetLocalCorners(c);
-        Vector3 v = c[0];
-        Vector3 v2 = c[2];
+        Vector3[] corners = new Vector3[4];
+        this.rectTransform.GetLocalCorners(corners);
+        Vector3 bottomLeft = corners[0];
+        Vector3 topRight = corners[2];
         // Corners 0 and 2 are bottom-left and top-right; a centred 200-wide rect gives x scale 100
         // + 100 = 200.
-        this.rectTransform.localScale = new Vector3(Mathf.Abs(v.x) + Mathf.Abs(v2.x), Mathf.Abs(v.y) + Mathf.Abs(v2.y), this.rectTransform.localScale.z);
+        this.rectTransform.localScale = new Vector3(Mathf.Abs(bottomLeft.x) + Mathf.Abs(topRight.x), Mathf.Abs(bottomLeft.y) + Mathf.Abs(topRight.y), this.rectTransform.localScale.z);
     }
 }
