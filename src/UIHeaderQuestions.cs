@@ -37,7 +37,7 @@ public class UIHeaderQuestions : UITemplate
     /// </summary>
     public IEnumerator consumeGold(int qt)
     {
-        GameObject go = (GameObject)Instantiate(prefabLblGold);
+        GameObject go = Instantiate(prefabLblGold);
         go.transform.localScale = Vector3.one;
         // Starts 50 units left of the origin so the label appears beside the gold counter.
         go.transform.localPosition = new Vector3(-50, 0, 0);
@@ -57,7 +57,7 @@ public class UIHeaderQuestions : UITemplate
     /// </summary>
     public IEnumerator consumeJoker(int qt)
     {
-        GameObject go = (GameObject)Instantiate(prefabLblJoker);
+        GameObject go = Instantiate(prefabLblJoker);
         go.transform.localScale = Vector3.one;
         go.transform.localPosition = new Vector3(-50, 0, 0);
 
