@@ -131,7 +131,7 @@ public class UIPopupFriendRequest : UIPopup
 
             TaskAccountFriendAdd addTask = Singleton<UserFriendManager>.Instance.add(friend.getId());
             Singleton<CanvasManager>.Instance.canvasServerInfo.setTaskEvent(addTask, new System.Collections.Generic.List<ServerInfoBehaviour> { new ServerInfoBehaviourOkClosePopup() });
-            addTask.onTaskSucceeded += (Task obj2) =>
+            addTask.onTaskSucceeded += (Task sender) =>
             {
                 
             };
