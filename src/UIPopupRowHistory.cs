@@ -92,13 +92,11 @@ public class UIPopupRowHistory : UIPopup
         // When both players picked the same answer, only my nickname is shown.
         if (indexAnswer == myAnswer)
         {
-            string textLabel = linkedGameRound.linkedGame.getMe().getNickname();
-            return textLabel;
+            return linkedGameRound.linkedGame.getMe().getNickname();
         }
         else if (indexAnswer == oppAnswer)
         {
-            string textLabel = linkedGameRound.linkedGame.getOpponent().getNickname();
-            return textLabel;
+            return linkedGameRound.linkedGame.getOpponent().getNickname();
         }
 
         return string.Empty;
