@@ -14,8 +14,8 @@ public class UIPopupTrophyView : UIPopup
     {
         base.refresh();
 
-        UIControllerTrophies c = Singleton<UIManager>.Instance.getController(UIManager.UIMENU.UITROPHIES) as UIControllerTrophies;
-        imgTrophy.sprite = c.getTrophyByName(linkedAchievement.getClass());
+        UIControllerTrophies trophiesController = Singleton<UIManager>.Instance.getController(UIManager.UIMENU.UITROPHIES) as UIControllerTrophies;
+        imgTrophy.sprite = trophiesController.getTrophyByName(linkedAchievement.getClass());
 
         if (linkedAchievement.isFinish() == true)
         {
