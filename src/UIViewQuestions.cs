@@ -263,15 +263,15 @@ public class UIViewQuestions : UIView
     /// </summary>
     public void joker5050(List<int> indexes, int indexGoodAnswer)
 	{
-        int num = 0;
+        int disabledCount = 0;
         for (int i = 0; i < 4; i++)
         {
             UIButtonAnswer btnAnswer = getBtnAnswerById(indexes[i]);
             if(btnAnswer.indexAnswer != indexGoodAnswer)
             {
                 btnAnswer.deactive();
-                num++;
-                if(num == 2)
+                disabledCount++;
+                if(disabledCount == 2)
                 {
                     break;
                 }
