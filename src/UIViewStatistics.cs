@@ -42,49 +42,49 @@ public class UIViewStatistics : UIView {
     User user = Singleton<UserManager>.Instance.currentUser;
 
     // TOTAL GAMES
-    float tempF = 0f;
-    int tempI = 0;
+    float total = 0f;
+    int percent = 0;
     // A float is used so the ratios below divide without integer truncation.
-    tempF = user.stats.getNbGameWin() + user.stats.getNbGameLose();
-    this.txtGames.text = tempF.ToString();
+    total = user.stats.getNbGameWin() + user.stats.getNbGameLose();
+    this.txtGames.text = total.ToString();
 
     // WIN
-    if (tempF != 0f) {
+    if (total != 0f) {
       // Win and lose percentages are each rounded separately, so together they may not add up to
       // exactly 100.
-      tempI = Mathf.RoundToInt(((float)user.stats.getNbGameWin() / tempF) * 100f);
+      percent = Mathf.RoundToInt(((float)user.stats.getNbGameWin() / total) * 100f);
     } else {
-      tempI = 0;
+      percent = 0;
     }
-    this.txtGamesWin.text = user.stats.getNbGameWin().ToString() + " (" + tempI.ToString() + "%)";
+    this.txtGamesWin.text = user.stats.getNbGameWin().ToString() + " (" + percent.ToString() + "%)";
 
     // LOSE
-    if (tempF != 0f) {
-      tempI = Mathf.RoundToInt(((float)user.stats.getNbGameLose() / tempF) * 100f);
+    if (total != 0f) {
+      percent = Mathf.RoundToInt(((float)user.stats.getNbGameLose() / total) * 100f);
     } else {
-      tempI = 0;
+      percent = 0;
     }
-    this.txtGamesLose.text = user.stats.getNbGameLose().ToString() + " (" + tempI.ToString() + "%)";
+    this.txtGamesLose.text = user.stats.getNbGameLose().ToString() + " (" + percent.ToString() + "%)";
 
     // TOTAL QUESTIONS
-    tempF = user.stats.getNbQuestionsRight() + user.stats.getNbQuestionsWrong();
-    this.txtQuestions.text = tempF.ToString();
+    total = user.stats.getNbQuestionsRight() + user.stats.getNbQuestionsWrong();
+    this.txtQuestions.text = total.ToString();
 
     // Right
-    if (tempF != 0f) {
-      tempI = Mathf.RoundToInt(((float)user.stats.getNbQuestionsRight() / tempF) * 100f);
+    if (total != 0f) {
+      percent = Mathf.RoundToInt(((float)user.stats.getNbQuestionsRight() / total) * 100f);
     } else {
-      tempI = 0;
+      percent = 0;
     }
-    this.txtQuestionsRight.text = user.stats.getNbQuestionsRight().ToString() + " (" + tempI.ToString() + "%)";
+    this.txtQuestionsRight.text = user.stats.getNbQuestionsRight().ToString() + " (" + percent.ToString() + "%)";
 
     // Wrong
-    if (tempF != 0f) {
-      tempI = Mathf.RoundToInt(((float)user.stats.getNbQuestionsWrong() / tempF) * 100f);
+    if (total != 0f) {
+      percent = Mathf.RoundToInt(((float)user.stats.getNbQuestionsWrong() / total) * 100f);
     } else {
-      tempI = 0;
+      percent = 0;
     }
-    this.txtQuestionsWrong.text = user.stats.getNbQuestionsWrong().ToString() + " (" + tempI.ToString() + "%)";
+    this.txtQuestionsWrong.text = user.stats.getNbQuestionsWrong().ToString() + " (" + percent.ToString() + "%)";
 
     // BEST CATEGORIES
     System.Collections.Generic.List<CategoryStat> categoryStatistics = new System.Collections.Generic.List<CategoryStat>();
@@ -99,13 +99,13 @@ public class UIViewStatistics : UIView {
     // One container is needed per category. CategoryContainerList must hold at least as many
     // entries as there are categories.
     for (int i = 0; i < categoryStatistics.Count; i++) {
-      UIViewStatistics.CategoryStat index = categoryStatistics[i];
-      Category category = Singleton<GameManager>.Instance.getCategory(index.id);
+      UIViewStatistics.CategoryStat categoryStat = categoryStatistics[i];
+      Category category = Singleton<GameManager>.Instance.getCategory(categoryStat.id);
 
       CategoryContainerList[i].FindChild("Name").GetComponent<UnityEngine.UI.Text>().text = TextManager.GetText(category.getName());
       // fillAmount takes the 0 to 1 fraction, while the label shows the rounded percent.
-      CategoryContainerList[i].FindChild("Progress").GetComponent<UnityEngine.UI.Image>().fillAmount = index.fPercent;
-      CategoryContainerList[i].FindChild("Stat").GetComponent<UnityEngine.UI.Text>().text = index.percent + "%";
+      CategoryContainerList[i].FindChild("Progress").GetComponent<UnityEngine.UI.Image>().fillAmount = categoryStat.fPercent;
+      CategoryContainerList[i].FindChild("Stat").GetComponent<UnityEngine.UI.Text>().text = categoryStat.percent + "%";
     }
   }
 }
