@@ -36,7 +36,7 @@ public class UIViewRowScore : UIView
 
 	public UIControllerRowScore getController()
 	{
-		return (( base.getController() as UIControllerRowScore));
+		return base.getController() as UIControllerRowScore;
 	}
 
 	private float getScreenWidth()
