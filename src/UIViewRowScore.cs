@@ -54,8 +54,7 @@ public class UIViewRowScore : UIView
 	{
 		// Reverses round order so the last round in the list gets position index 0 and the first
 		// gets Count - 1.
-		float _idx = (Singleton<GameManager>.Instance.currentGame.rounds.Count - 1 - round.linkedGameRound.index);
-		return _idx;
+		return Singleton<GameManager>.Instance.currentGame.rounds.Count - 1 - round.linkedGameRound.index;
 	}
 
 	public Vector3 getRoundPosition(UIRowScoreRound round)
