@@ -121,7 +121,7 @@ public class UIViewRowScore : UIView
 		_rtr.anchoredPosition = position;
 
 		// The button is placed at its start offset, then slides to x = 0 on the same y.
-		DOTween.To(() => (Vector2)_rtr.anchoredPosition, x => _rtr.anchoredPosition = x, new Vector2(0f, -597f), 0.2f)               
+		DOTween.To(() => _rtr.anchoredPosition, x => _rtr.anchoredPosition = x, new Vector2(0f, -597f), 0.2f)               
             .SetEase(Ease.OutSine);
 	}
 
@@ -257,7 +257,7 @@ public class UIViewRowScore : UIView
 
 	public void refreshBtnPlay()
 	{
-        var _btnPlayGameObject = (this.getController().btnPlay as UIButton).gameObject;
+        var _btnPlayGameObject = this.getController().btnPlay.gameObject;
 		_btnPlayGameObject.transform.localScale = Vector3.one;
         _btnPlayGameObject.transform.localPosition = new Vector3(0f, -290f, 0f);
 
@@ -305,7 +305,7 @@ public class UIViewRowScore : UIView
 		// shown again.
 		Singleton<CanvasMainscreen>.Instance.header.btnBack.setActive(false);
 
-        var _goBtnPlay = (this.getController().btnPlay as UIButton).gameObject;
+        var _goBtnPlay = this.getController().btnPlay.gameObject;
 		_goBtnPlay.SetActive(false);
 
 		// Signed gap between the target round and the focused one (position index -swipeIndex). The
@@ -357,7 +357,7 @@ public class UIViewRowScore : UIView
 
 	private void showbtnPlay()
 	{
-		var _goBtnPlay = (this.getController().btnPlay as UIButton).gameObject;
+		var _goBtnPlay = this.getController().btnPlay.gameObject;
 		_goBtnPlay.SetActive(true);
 
 		Vector3 _localPos = _goBtnPlay.transform.localPosition;
@@ -434,7 +434,7 @@ public class UIViewRowScore : UIView
 
 		this.refreshDotsAlpha(true);
 
-        CanvasGroup grp = ((UIButton)this.getController().btnPlay).GetComponent<CanvasGroup>();
+        CanvasGroup grp = this.getController().btnPlay.GetComponent<CanvasGroup>();
 		// The play button is only visible while the newest round (swipeIndex 0) is focused.
 		DOTween.To(() => grp.alpha, x => grp.alpha = x , this.swipeIndex == 0 ? 1f : 0f, 0.25f);
 
