@@ -49,8 +49,7 @@ public class UIViewRowTournament : UIView {
   /// games, the round with index 3 maps to slot 2 - (3 - 1) = 0.
   /// </summary>
   public float getRoundPositionIndex(UIRowTournamentRound round) {
-    float roundPositionIndex = Singleton<TournamentManager>.Instance.getPreviousGames().Count - (round.linkedGameRound.getIndex() - 1);
-    return roundPositionIndex;
+    return Singleton<TournamentManager>.Instance.getPreviousGames().Count - (round.linkedGameRound.getIndex() - 1);
   }
 
   /// <summary>
