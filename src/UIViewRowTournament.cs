@@ -100,7 +100,7 @@ public class UIViewRowTournament : UIView {
     RectTransform rtr = button.GetComponent<RectTransform>();
     rtr.anchoredPosition = position;
     // The button starts at the given anchored position and slides to x 0 at the same height.
-    DOTween.To( () => { return (Vector2)rtr.anchoredPosition; }, x => rtr.anchoredPosition = x, new Vector2(0f, -590f), 0.2f).SetEase(Ease.OutSine);
+    DOTween.To( () => { return rtr.anchoredPosition; }, x => rtr.anchoredPosition = x, new Vector2(0f, -590f), 0.2f).SetEase(Ease.OutSine);
   }
 
   public void clearRounds() {
@@ -161,7 +161,7 @@ public class UIViewRowTournament : UIView {
   public IEnumerator updateDotWithRound(UIRowTournamentRound round) {
     if (this.dotsRight != null) {
       for (int i = 2; i >= 0; i--) {
-        Image dot = this.dotsRight[i] as Image;
+        Image dot = this.dotsRight[i];
         // Sprites are compared by name, not by reference.
         if (dot.sprite.name == this.dotLose.name) {
           dot.sprite = this.dotDefault;
@@ -282,7 +282,7 @@ public class UIViewRowTournament : UIView {
         round.transform.position = new Vector3(rowRound.transform.position.x, posY, rowRound.transform.position.z);
         RectTransform roundRtr = round.GetComponent<RectTransform>();
         // After a 0.33 s delay, the round slides back to anchored y 0.
-        DOTween.To(() => { return (Vector2)roundRtr.anchoredPosition; }, x => roundRtr.anchoredPosition = x, new Vector2(roundRtr.anchoredPosition.x, 0f), 0.25f).SetEase(Ease.OutExpo).SetDelay(0.33f);
+        DOTween.To(() => { return roundRtr.anchoredPosition; }, x => roundRtr.anchoredPosition = x, new Vector2(roundRtr.anchoredPosition.x, 0f), 0.25f).SetEase(Ease.OutExpo).SetDelay(0.33f);
         break;
       }
     }
@@ -307,7 +307,7 @@ public class UIViewRowTournament : UIView {
     Vector3 position = goBtnPlay.transform.localPosition;
     // The play button is moved 300 units down and then tweened back up to where it was.
     goBtnPlay.transform.localPosition -= new Vector3(0, 300, 0);
-    DOTween.To(() => { return (Vector3)goBtnPlay.transform.localPosition; }, x => goBtnPlay.transform.localPosition = x, position, 0.25f).SetEase(Ease.OutExpo);
+    DOTween.To(() => { return goBtnPlay.transform.localPosition; }, x => goBtnPlay.transform.localPosition = x, position, 0.25f).SetEase(Ease.OutExpo);
   }
 
   public void swipeToRound(UIRowTournamentRound round) {
@@ -333,7 +333,7 @@ public class UIViewRowTournament : UIView {
 
       posTarget += this.getSwipeDistance();
       if (tween) {
-        DOTween.To(() => { return (Vector2)rtr.anchoredPosition; }, x => rtr.anchoredPosition = x, posTarget, 0.33f).SetEase(Ease.OutBack);
+        DOTween.To(() => { return rtr.anchoredPosition; }, x => rtr.anchoredPosition = x, posTarget, 0.33f).SetEase(Ease.OutBack);
       } else {
         rtr.anchoredPosition = posTarget;
       }
@@ -344,7 +344,7 @@ public class UIViewRowTournament : UIView {
 
       posTarget -= this.getSwipeDistance();
       if (tween) {
-        DOTween.To(() => { return (Vector2)rtr.anchoredPosition; }, x => rtr.anchoredPosition = x, posTarget, 0.33f).SetEase(Ease.OutBack);
+        DOTween.To(() => { return rtr.anchoredPosition; }, x => rtr.anchoredPosition = x, posTarget, 0.33f).SetEase(Ease.OutBack);
       } else {
         rtr.anchoredPosition = posTarget;
       }
