@@ -104,7 +104,7 @@ public class UIWheelCategories : MonoBehaviour
     void updateCategory(UICategory category)
     {
         // Rounded so cards move by whole units per frame.
-        float distance = (float)Mathf.Round(scrollingSpeed * Time.deltaTime);
+        float distance = Mathf.Round(scrollingSpeed * Time.deltaTime);
 
         if (category.transform.localPosition.x >= 480)
         {
