@@ -34,19 +34,19 @@ public class UIViewCategories : UIView {
         RectTransform r = btnPlay.GetComponent<RectTransform>();
         // Parks the play button off-screen at y -1136; enableBtnPlay slides it up to -575.
         r.anchoredPosition = new Vector2(0, -1136);
-        List<int> numbers = new List<int>();
+        List<int> categoryIds = new List<int>();
         if (UIControllerCategories.currentMode == UIControllerCategories.MODE.NORMAL) {
-            numbers = GameManager.Instance.currentGame.getLastRound().getAvailableCategories();
+            categoryIds = GameManager.Instance.currentGame.getLastRound().getAvailableCategories();
         }
         if (UIControllerCategories.currentMode == UIControllerCategories.MODE.TOURNAMENT) {
-            numbers = TournamentManager.Instance.getCurrentGame().getAvailableCategories();
+            categoryIds = TournamentManager.Instance.getCurrentGame().getAvailableCategories();
         }
         // Cards are filled only when at least three categories exist, and categoryCards needs one
         // entry per category or indexing fails.
-        if (numbers.Count >= 3) {
+        if (categoryIds.Count >= 3) {
             Category category = new Category();
-            for (int i=0; i<numbers.Count; i++) {
-                category = GameManager.Instance.getCategory(numbers[i]);
+            for (int i=0; i<categoryIds.Count; i++) {
+                category = GameManager.Instance.getCategory(categoryIds[i]);
                 categoryCards[i].transform.Find("Text").GetComponent<Text>().text = TextManager.GetText(category.getName()).ToUpper();
                 categoryCards[i].transform.Find("Symbol").GetComponent<Image>().sprite = category.getIcon();
                 categoryCards[i].transform.Find("Symbol").GetComponent<Image>().color = category.getIconColor();
