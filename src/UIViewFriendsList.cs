@@ -98,7 +98,7 @@ public class UIViewFriendsList : UIView
                     name = authFriendDataFound.getName();
             }
 
-            GameObject slot = (GameObject)Instantiate(FriendPrefab, FriendContainer);
+            GameObject slot = Instantiate(FriendPrefab, FriendContainer);
             // Slots stack downward by their height plus a 5 unit gap; slot 2 of height 120 sits at
             // y -250.
             slot.GetComponent<RectTransform>().anchoredPosition = new Vector3(0, (slot.GetComponent<RectTransform>().rect.height + 5) * iterator * -1);
