@@ -21,8 +21,6 @@ public class ErrorRequestGamePlay : ErrorRequestGame
 		// subclass sets one.
 		title = string.Empty;
 
-		title = string.Empty;
-
 		// USER_NOT_IN_GAME has no case here and keeps the message from the base classes.
 		switch (name)
 		{
