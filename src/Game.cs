@@ -41,14 +41,14 @@ public class Game : DataObject {
     protected override void buildData() {
         base.buildData();
 
-        string d = getString("date_created");
+        string dateCreated = getString("date_created");
         
         // An empty or all-zero creation date falls back to the current time, so sorting by date
         // treats such games as the newest.
-        if(d == string.Empty || d == "0000-00-00 00:00:00") {
+        if(dateCreated == string.Empty || dateCreated == "0000-00-00 00:00:00") {
             date = DateTime.Now;
         } else {
-            date = DateTime.ParseExact(d, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+            date = DateTime.ParseExact(dateCreated, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
         }
 
         settings = GameSettings.create(getDictionary("settings"));
