@@ -47,8 +47,8 @@ public class DynamoUser : DynamoObject {
 		DynamoItem attributes = new DynamoItem();
 		// The whole list is written as a single JSON string attribute, replacing the stored value.
 		attributes.add("devices",new AttributeValue(Json.Serialize(devices)));
-        foreach(string k in devices)
-            Debug.Log(k);
+        foreach(string device in devices)
+            Debug.Log(device);
         Debug.Log(Json.Serialize(devices));
 		update(attributes,(ErrorDynamo err)=>{
 			if(callback!=null) callback(err);
