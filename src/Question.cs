@@ -22,8 +22,8 @@ public class Question : DataObject {
         // "data".
         obj.data = DictionaryUtils.getDictionary(jData, "data");
 
-        Dictionary<string, object> tObj = DictionaryUtils.getDictionary(jData, "category");
-        obj.category = create<Category>(DictionaryUtils.getDictionary(tObj, "data"));
+        Dictionary<string, object> jsonCategory = DictionaryUtils.getDictionary(jData, "category");
+        obj.category = create<Category>(DictionaryUtils.getDictionary(jsonCategory, "data"));
 
         return obj;
     }
