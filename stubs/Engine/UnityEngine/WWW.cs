@@ -44,7 +44,6 @@ namespace UnityEngine
 			});
 		}
 
-		public bool isDone { get { return done; } }
 		/// <summary>The reply body ("" until done or when nothing came back).</summary>
 		public string text { get; private set; } = "";
 		/// <summary>Null on success; the failure or the non-2xx status otherwise.</summary>
