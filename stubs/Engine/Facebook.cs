@@ -45,7 +45,6 @@ namespace Facebook.Unity
 	public static class FB
 	{
 		public static bool IsInitialized { get; private set; }
-		public static bool IsLoggedIn { get; private set; }
 
 		public static void Init(InitDelegate onInitComplete = null)
 		{
@@ -56,7 +55,6 @@ namespace Facebook.Unity
 
 		public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
 		{
-			IsLoggedIn = true;
 			AccessToken token = new AccessToken
 			{
 				UserId = Environment.GetEnvironmentVariable("QUIZ_FB_ID") ?? "10000000000001",
@@ -67,7 +65,6 @@ namespace Facebook.Unity
 
 		public static void LogOut()
 		{
-			IsLoggedIn = false;
 		}
 
 		/// <summary>
