@@ -170,7 +170,7 @@ public static class Scene
 		UIPopupEndRowTournament endRowTournament = Singleton<CanvasPopup>.Instance.popups.GetComponentInChildren<UIPopupEndRowTournament>(true);
 		endRowTournament.dotsRight.AddRange(Children<Image>(endRowTournament.transform, Names("Life", 3)));
 		foreach (UICamembert camembert in Everything().OfType<UICamembert>())
-			camembert.slices.AddRange(Children<RectTransform>(camembert.transform, Names("Slice", 6)).Select(slice => slice.gameObject));
+			camembert.slices.AddRange(Children<RectTransform>(camembert.transform, Names("Slice", UserCurrencyManager.CAMEMBERT_FULL)).Select(slice => slice.gameObject));
 	}
 
 	static string[] Names(string prefix, int count)
