@@ -250,7 +250,7 @@ public class SocialJobsTests
 		using Play play = new Play();
 		Fields bob = play.player("bob@x.io", "Bob");
 		signUp(play);
-		for (int i = 0; i < 6; i++)
+		for (int i = 0; i < UserCurrencyManager.CAMEMBERT_FULL; i++)
 			win(play, me(), bob);
 		play.start();
 		play.until(() => play.popup == UIPOPUP.UICHEESECOMPLETE && Commands.openPopup().gameObject.activeSelf);
