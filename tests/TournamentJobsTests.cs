@@ -8,7 +8,6 @@ using Xunit;
 [Collection("Engine")]
 public class TournamentJobsTests
 {
-	/// <summary>Lets tweens an earlier test left running end on an empty scene first.</summary>
 	static TournamentManager tournament { get { return Singleton<TournamentManager>.Instance; } }
 
 	/// <summary>Game list → new game (the game modes) → tournament → start.</summary>
