@@ -26,7 +26,7 @@ public class TournamentJobsTests
 		return Singleton<CanvasPopup>.Instance.popups.GetComponentInChildren<T>(true);
 	}
 
-	static IEnumerable<UIGameListSlotTournament> slot { get { return (Singleton<UIManager>.Instance.getController(UIManager.UIMENU.UIGAMELIST) as UIControllerGameList).slots.OfType<UIGameListSlotTournament>(); } }
+	static IEnumerable<UIGameListSlotTournament> tournamentSlots { get { return (Singleton<UIManager>.Instance.getController(UIManager.UIMENU.UIGAMELIST) as UIControllerGameList).slots.OfType<UIGameListSlotTournament>(); } }
 
 	static UIRowTournamentRound popupRow { get { return popupOf<UIPopupEndRowTournament>().rowTournamentRound; } }
 
@@ -70,7 +70,7 @@ public class TournamentJobsTests
 		play.until(() => play.popup == UIManager.UIPOPUP.UIENDGAMETOURNAMENT && popupOf<UIPopupEndGameTournament>().btnGetIt.gameObject.activeSelf);
 		play.run("tap OnClickBtnOK");
 		play.until(() => play.popup == UIManager.UIPOPUP.NONE && play.at(UIManager.UIMENU.UIGAMELIST));
-		play.until(() => !slot.Any());
+		play.until(() => !tournamentSlots.Any());
 	}
 
 	[Fact]
@@ -141,8 +141,8 @@ public class TournamentJobsTests
 			Assert.Equal(0, play.user.tournaments.tournament.getLife());
 
 			play.run("tap OnClickBtnBack");
-			play.until(() => play.at(UIManager.UIMENU.UIGAMELIST) && slot.Any());
-			Assert.Equal("FINISHED", slot.Single().txtState.text);
+			play.until(() => play.at(UIManager.UIMENU.UIGAMELIST) && tournamentSlots.Any());
+			Assert.Equal("FINISHED", tournamentSlots.Single().txtState.text);
 			play.run("tap UIGameListSlotTournament(Clone).OnClickBtn");
 			collect(play);
 			Assert.Equal(gold + 10 * won, play.user.currency.getGold());
@@ -158,8 +158,8 @@ public class TournamentJobsTests
 			play.signUp("dan@example.com", "secret1", "Dan");
 			enter(play);
 			play.start();
-			play.until(() => slot.Any());
-			Assert.Equal("YOUR TURN", slot.Single().txtState.text);
+			play.until(() => tournamentSlots.Any());
+			Assert.Equal("YOUR TURN", tournamentSlots.Single().txtState.text);
 			play.run("tap UIGameListSlotTournament(Clone).OnClickBtn");
 			play.until(() => play.at(UIManager.UIMENU.UIROWTOURNAMENT));
 			play.run("tap OnClickBtnGiveUp");
