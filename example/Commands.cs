@@ -108,15 +108,15 @@ public static class Commands
 		HashSet<Component> seen = new HashSet<Component>();
 		foreach (Component part in shown())
 		{
-			foreach (Component shownPart in part.GetComponentsInChildren<Component>().Where(seen.Add))
+			foreach (Component component in part.GetComponentsInChildren<Component>().Where(seen.Add))
 			{
-				string owner = shownPart.transform.parent != null ? shownPart.transform.parent.gameObject.name + "." : string.Empty;
-				if (shownPart is Text)
-					text += "  " + owner + shownPart.gameObject.name + ": \"" + ((Text)shownPart).text + "\"\n";
-				else if (shownPart is InputField)
-					text += "  " + owner + shownPart.gameObject.name + ": [" + ((InputField)shownPart).text + "]\n";
-				else if (shownPart is Button && ((Button)shownPart).interactable)
-					text += "  button " + buttonName(shownPart.transform) + "\n";
+				string owner = component.transform.parent != null ? component.transform.parent.gameObject.name + "." : string.Empty;
+				if (component is Text)
+					text += "  " + owner + component.gameObject.name + ": \"" + ((Text)component).text + "\"\n";
+				else if (component is InputField)
+					text += "  " + owner + component.gameObject.name + ": [" + ((InputField)component).text + "]\n";
+				else if (component is Button && ((Button)component).interactable)
+					text += "  button " + buttonName(component.transform) + "\n";
 			}
 		}
 		return text;
