@@ -36,7 +36,7 @@ public class TaskTests : IDisposable
 		Environment.SetEnvironmentVariable("QUIZ_API_URL", url);
 
 		EngineHost.Reset();
-		new GameObject("c").AddComponent<CoroutineManager>();
+		new GameObject("CoroutineManager").AddComponent<CoroutineManager>();
 	}
 
 	public void Dispose()
