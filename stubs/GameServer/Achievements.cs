@@ -48,7 +48,7 @@ namespace QuizServer
 		/// </summary>
 		List<object> achievements(Account account)
 		{
-			return Tree.list(ACHIEVEMENT_FAMILIES.Zip(ACHIEVEMENT_GOALS).SelectMany(family => family.Second.Select(goal => (object)Tree.obj(
+			return Tree.list(ACHIEVEMENT_FAMILIES.Zip(ACHIEVEMENT_GOALS).SelectMany(family => family.Second.Select(goal => Tree.obj(
 				"class", family.First.Key + "_" + goal, "name", family.First.Value[0], "description", string.Format(family.First.Value[1], goal),
 				"value", achievementValue(account, family.First.Key), "goal", goal))));
 		}
