@@ -12,10 +12,6 @@ namespace Amazon.Runtime
 	{
 	}
 
-	public class AsyncOptions
-	{
-	}
-
 	public class AmazonServiceResult<TRequest, TResponse>
 	{
 		public TRequest Request { get; internal set; }
@@ -60,7 +56,7 @@ namespace Amazon.DynamoDBv2
 		public static readonly Dictionary<string, List<Dictionary<string, AttributeValue>>> Tables = new Dictionary<string, List<Dictionary<string, AttributeValue>>>();
 
 		/// <summary>The item matching every key attribute (a copy); Item is empty when there is none.</summary>
-		public void GetItemAsync(string tableName, Dictionary<string, AttributeValue> key, AmazonServiceCallback<GetItemRequest, GetItemResponse> callback, AsyncOptions options = null)
+		public void GetItemAsync(string tableName, Dictionary<string, AttributeValue> key, AmazonServiceCallback<GetItemRequest, GetItemResponse> callback)
 		{
 			GetItemRequest request = new GetItemRequest { TableName = tableName, Key = key };
 			if (!Tables.ContainsKey(tableName))
@@ -74,7 +70,7 @@ namespace Amazon.DynamoDBv2
 
 		/// <summary>Applies an UpdateExpression "SET a = :a, b = :b" to the item with the key, creating it if
 		/// missing; Attributes holds the whole new item when ReturnValues is ALL_NEW.</summary>
-		public void UpdateItemAsync(UpdateItemRequest request, AmazonServiceCallback<UpdateItemRequest, UpdateItemResponse> callback, AsyncOptions options = null)
+		public void UpdateItemAsync(UpdateItemRequest request, AmazonServiceCallback<UpdateItemRequest, UpdateItemResponse> callback)
 		{
 			if (!Tables.ContainsKey(request.TableName))
 			{
