@@ -41,7 +41,6 @@ namespace Amazon.DynamoDBv2
 {
 	public class ReturnValue : ConstantClass
 	{
-		public static readonly ReturnValue NONE = new ReturnValue("NONE");
 		public static readonly ReturnValue ALL_NEW = new ReturnValue("ALL_NEW");
 
 		public ReturnValue(string value) : base(value)
