@@ -63,17 +63,17 @@ public class UIView : UINode
 
         if (direction == UIManager.DIRECTION.NONE)
         {
-            RectTransform rtrNG = this.GetComponent<RectTransform>();
-            rtrNG.anchoredPosition = Vector2.zero;
+            RectTransform rtr = this.GetComponent<RectTransform>();
+            rtr.anchoredPosition = Vector2.zero;
             showDone();
         }
         else
         {
             int coef = UIView.getCoefByDirection(direction);
-            RectTransform rtrNG = this.GetComponent<RectTransform>();
-            rtrNG.anchoredPosition = new Vector2(640 * coef, 0);
+            RectTransform rtr = this.GetComponent<RectTransform>();
+            rtr.anchoredPosition = new Vector2(640 * coef, 0);
 
-            DOTween.To(() => rtrNG.anchoredPosition, x => rtrNG.anchoredPosition = x, Vector2.zero, 0.15f).SetEase(Ease.OutSine).OnComplete(this.showDone);
+            DOTween.To(() => rtr.anchoredPosition, x => rtr.anchoredPosition = x, Vector2.zero, 0.15f).SetEase(Ease.OutSine).OnComplete(this.showDone);
         }
     }
 
@@ -110,9 +110,9 @@ public class UIView : UINode
         else
         {
             int coef = UIView.getCoefByDirection(direction);
-            RectTransform rtrNG = this.GetComponent<RectTransform>();
+            RectTransform rtr = this.GetComponent<RectTransform>();
 
-            DOTween.To(() => rtrNG.anchoredPosition, x => rtrNG.anchoredPosition = x, new Vector2(-640 * coef, 0), 0.15f).SetEase(Ease.OutSine).OnComplete(this.hideDone);
+            DOTween.To(() => rtr.anchoredPosition, x => rtr.anchoredPosition = x, new Vector2(-640 * coef, 0), 0.15f).SetEase(Ease.OutSine).OnComplete(this.hideDone);
         }
     }
 
