@@ -81,7 +81,6 @@ public class UIControllerQuestions : UIController {
 	// Use this for initialization
 	public override void begin () {
 		currentState = UIControllerQuestions.STATE.START;
-		currentState = UIControllerQuestions.STATE.START;
 		refreshScore ();
 		refreshTime ();
 		refreshCardCounter ();
