@@ -254,7 +254,7 @@ public class UIControllerQuestions : UIController {
 		currentCard.indexAnswer = indexAnswer;
 		answers.Add (currentCard.question.getId (), indexAnswer);
 		int solution = currentCard.question.getInt ("right_answer");
-		bool isGoodAnswer = (indexAnswer == solution) ? true : false;
+		bool isGoodAnswer = indexAnswer == solution;
 		this.changeScore (isGoodAnswer);
 		blockBtns ();
 		canPlay5050 = false;

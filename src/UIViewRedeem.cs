@@ -59,7 +59,7 @@ public class UIViewRedeem : UIView
 			MetalsText.text = UserManager.Instance.currentUser.voucher.getProgress().ToString();
 
             // Redeeming needs at least the lowest threshold.
-            bool hasProgress = (UserManager.Instance.currentUser.voucher.getProgress() >= codeLevel[0]) ? true : false;
+            bool hasProgress = UserManager.Instance.currentUser.voucher.getProgress() >= codeLevel[0];
             BtnRedeem.gameObject.SetActive(hasProgress);
             BtnRedeem.interactable = hasProgress;
 
