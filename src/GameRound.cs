@@ -120,7 +120,7 @@ public class GameRound : DataObject {
 
         // Perfect means right answers equal the count of questions in available categories; a
         // right answer outside those categories can tip this.
-        return (rScore == this.getQuestionCount(indexUser)) ? true : false;
+        return rScore == this.getQuestionCount(indexUser);
     }
 
     public bool isFinished() {

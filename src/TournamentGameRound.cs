@@ -183,7 +183,7 @@ public class TournamentGameRound : DataObject
             }
         }
 
-        return totalRightAnswers == getQuestionCount(indexUser) ? true : false;
+        return totalRightAnswers == getQuestionCount(indexUser);
     }
 
     /// <summary>
