@@ -18,7 +18,7 @@ public class DynamoObject {
     public void get(string id, System.Action<ErrorDynamo> callback) {
         // An empty id is reported as an error without calling DynamoDB.
         if (id == string.Empty) {
-            if (callback != null) callback(new ErrorDynamo("DYNAMO_ERROR"));
+            if (callback != null) callback(new ErrorDynamo(ErrorDynamo.ERROR));
             return;
         }
         primaryAttribute.setValue(id);
@@ -26,7 +26,7 @@ public class DynamoObject {
         Singleton<DynamoManager>.Instance.Client.GetItemAsync(tableName, primaryAttribute.getAttribute(), (result) => {
             if(result.Exception != null) {
                 Debug.Log("Error dynamodb get : " + result.Exception.Message);
-                if (callback != null) callback(new ErrorDynamo("DYNAMO_ERROR"));
+                if (callback != null) callback(new ErrorDynamo(ErrorDynamo.ERROR));
                 return;
             }
             // The whole local item is replaced by what came back, so fields absent from the
@@ -60,7 +60,7 @@ public class DynamoObject {
         Singleton<DynamoManager>.Instance.Client.UpdateItemAsync(updateItemRequest, (result) => {
             if(result.Exception != null) {
                 Debug.Log("Error dynamodb update : " + result.Exception.Message);
-                if(callback != null) callback(new ErrorDynamo("DYNAMO_ERROR"));
+                if(callback != null) callback(new ErrorDynamo(ErrorDynamo.ERROR));
                 return;
             }
             data.update(DynamoItem.parseAttributes(result.Response.Attributes));
