@@ -122,7 +122,8 @@ public class AccountJobsTests
 
 			play.start();
 			Assert.True(play.at(UIManager.UIMENU.UIGAMELIST));
-			play.run("tap OnClickBtnMainMenu", "tap OnClickBtnSettings", "tap OnClickBtnSignout", "tap OnClickBtnSignOut");
+			settings(play);
+			play.run("tap OnClickBtnSignout", "tap OnClickBtnSignOut");
 			play.until(() => play.at(UIManager.UIMENU.UICONNECTSCREEN));
 			login(play, "di@example.com", "newpass1");
 			play.until(() => play.at(UIManager.UIMENU.UIGAMELIST));
