@@ -58,6 +58,13 @@ public class UIControllerGameList : UIController {
 	}
 
 	public override void end(){	
+		// Hiding ends the coroutines, so a rebuild still running is stopped here with refreshing
+		// reset, and begin runs it again.
+		if (refreshing) {
+			StopAllCoroutines ();
+			refreshing = false;
+			needRefresh = true;
+		}
 	}
 
 	void onAppIsReady(){

@@ -285,6 +285,8 @@ public class MatchJobsTests : IDisposable
 
 		play.call("account/friend/add", me(), "user_id", idOf(play.player("carl@example.com", "Carl")));
 		play.run("tap OnClickBtnBack");
+		UIControllerGameList games = ctl<UIControllerGameList>(M.UIGAMELIST);
+		play.until(() => play.at(M.UIGAMELIST) && games.slots.Count == 5 && games.slots.Count(slot => slot is UIGameListSlotGame) == 1);
 		newGame("OnClickBtnFriend");
 		UIFRIEND friend = null;
 		play.until(() => play.at(M.UIFRIENDSLIST) && (friend = view<UIViewFriendsList>(M.UIFRIENDSLIST).GetComponentInChildren<UIFRIEND>()) != null);
