@@ -115,8 +115,9 @@ public class MatchJobsTests : IDisposable
 	UIControllerGameList list(bool openFirst = false)
 	{
 		UIControllerGameList list = ctl<UIControllerGameList>(M.UIGAMELIST);
+		List<UIGameListSlot> shown = list.slots.ToList();
 		play.run("tap OnClickBtnRefresh");
-		play.until(() => list.slots.Count == 5 && list.slots[4].GetType() == typeof(UIGameListSlot));
+		play.until(() => list.slots.Count == 5 && !list.slots.Any(shown.Contains) && list.slots[4].GetType() == typeof(UIGameListSlot));
 		if (openFirst)
 			list.slots[0].OnClickBtn();
 		return list;

@@ -69,10 +69,11 @@ public class SocialJobsTests
 			play.player("p" + i + "@x.io", "P" + i);
 		signUp(play);
 		List<UIViewRankingSlot> slots = view<UIViewRanking>().slotsRank;
+		UIControllerRanking ranking = (UIControllerRanking)ui.getController(UIMENU.UIRANKING);
 		foreach (string tap in new[] { "tap OnClickBtnRanking", "tap OnClickBtnLocal" })
 		{
 			play.run(tap);
-			play.until(() => slots[5].gameObject.activeSelf);
+			play.until(() => ranking.rankings.Count == 7 && slots[5].gameObject.activeSelf);
 			Assert.Equal("P1 P2 P3", string.Join(" ", slots.Take(3).Select(slot => slot.txtNickname.text)));
 			Assert.True(view<UIViewRanking>().dot.activeSelf);
 			Assert.Equal("#11 P11 #12 Ann", string.Join(" ", slots.Skip(4).Take(2).Select(slot => slot.txtRank.text + " " + slot.txtNickname.text)));
@@ -80,7 +81,6 @@ public class SocialJobsTests
 		}
 
 		// Back to the global list and again to the weekly one before either comes in: only the last is kept.
-		UIControllerRanking ranking = (UIControllerRanking)ui.getController(UIMENU.UIRANKING);
 		Commands.tap("OnClickBtnWorld");
 		Commands.tap("OnClickBtnLocal");
 		play.until(() => ranking.rankings.Count == 7 && slots[5].gameObject.activeSelf);
