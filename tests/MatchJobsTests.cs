@@ -116,8 +116,9 @@ public class MatchJobsTests : IDisposable
 	{
 		UIControllerGameList list = ctl<UIControllerGameList>(M.UIGAMELIST);
 		List<UIGameListSlot> shown = list.slots.ToList();
+		int games = l(play.call("game/get", me())["games"]).Count;
 		play.run("tap OnClickBtnRefresh");
-		play.until(() => list.slots.Count == 5 && !list.slots.Any(shown.Contains) && list.slots[4].GetType() == typeof(UIGameListSlot));
+		play.until(() => list.slots.Count == 5 && !list.slots.Any(shown.Contains) && list.slots.Count(slot => slot is UIGameListSlotGame) == games && list.slots[4].GetType() == typeof(UIGameListSlot));
 		if (openFirst)
 			list.slots[0].OnClickBtn();
 		return list;
